@@ -1,0 +1,50 @@
+/// <summary>
+/// Enum order defines the numeric values; reordering changes any stored or compared int.
+/// </summary>
+public enum GameStatus {idle,
+	aim,
+	fly,
+	prepare,
+	begin_aim,
+	pulldown,
+	check,
+	reload,
+	wait,
+	aim_up,
+	wait_reload,
+	guide,
+}
+public enum GameMode {
+	single_target,
+	plural_target,
+	clay_pigeon_shooting,
+	bonus,
+}
+public enum GameUistatus {tips,
+	playing,
+	purchase,
+	buy_booster,
+	failed,
+	succeed,
+	pause,
+	fly,
+	guide,
+	rate,
+	buy_gun,
+}
+public enum UIStatus {main,
+	daily,
+	scene,
+	level,
+	recharge,
+	shop,
+	buy_scene,
+	start,
+	limited_purchase,
+	playing,
+}
+enum status {idle,
+	juqiang,
+	fangqiang,
+	huandan,
+}
