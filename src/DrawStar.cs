@@ -312,7 +312,7 @@ public class DrawStar : MonoBehaviour
 				Rect pp = new Rect(draw_position.x- w*(1+OffseSize)/2 , Screen.height - draw_position.y - h*(1+OffseSize)/2, w*(1+OffseSize), h*(1+OffseSize));
 				GUI.DrawTexture(pp,t1);
 			}
-			if (game.game_mode == GameMode.normal || game.game_mode == GameMode.plural_target)
+			if (game.game_mode == GameMode.single_target || game.game_mode == GameMode.plural_target)
 			{
 				Rect pp2 = new Rect(draw_position.x-w2/2 , Screen.height - draw_position.y - h2/2, w2, h2);
 				GUI.DrawTexture(pp2,t2);
@@ -332,7 +332,7 @@ public class DrawStar : MonoBehaviour
 				Rect pp = new Rect(draw_position.x- w*(1+OffseSize)/2 , Screen.height - draw_position.y - h*(1+OffseSize)/2, w*(1+OffseSize), h*(1+OffseSize));
 				GUI.DrawTexture(pp,t1);
 			}
-			if (game.game_mode == GameMode.normal || game.game_mode == GameMode.plural_target)
+			if (game.game_mode == GameMode.single_target || game.game_mode == GameMode.plural_target)
 			{
 				Rect pp2 = new Rect(draw_position.x-w2/2 , Screen.height - draw_position.y - h2/2, w2, h2);
 				GUI.DrawTexture(pp2,t2);

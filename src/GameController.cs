@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using Privedex.Scenes;
 using Privedex.Constant;
-using Privedex.Models.Vo;
-using Jalrinor.LuaFramework;
 using Jalrinor.Cs;
 using Privedex.Info;
 /// <summary>

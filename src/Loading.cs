@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using Privedex.Scenes;
 using Privedex.Constant;
-using Jalrinor.LuaFramework;
 
 public class Loading : MonoBehaviour
 {

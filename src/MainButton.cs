@@ -6,7 +6,6 @@ using UnityEngine;
 
 using Privedex.Constant;
 using Privedex.Scenes;
-using Privedex.DynamicData;
 using Jalrinor.Cs;
 using Jalrinor.UI;
 
@@ -79,10 +78,9 @@ public class MainButton : UIButtonListenner
 	}
 
 	/// <summary>
-	/// Lower-case onDestroy is not a Unity message name, so Unity never calls this and the handlers
-	/// stay subscribed.
+	/// Unsubscribes the video handlers when the menu is destroyed.
 	/// </summary>
-	void onDestroy()
+	public override void OnDestroy()
 	{
 		environment.onViedoInit -= VideoRefresh;
 		environment.onViedoBonus -= VideoBonus;

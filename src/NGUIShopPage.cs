@@ -2,7 +2,6 @@ using UnityEngine;
 using Privedex.Info;
 using Privedex.Constant;
 using System;
-using MiniJSON;
 
 public class NGUIShopPage : MonoBehaviour
 {

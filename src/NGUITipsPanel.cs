@@ -81,7 +81,7 @@ public class NGUITipsPanel : MonoBehaviour {
 			
 			icon.spriteName = "feidie";
 			
-		}if(game.game_mode == GameMode.bow){
+		}if(game.game_mode == GameMode.single_target){
 			
 			icon.spriteName = "huanba";
 			

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Privedex.Constant;
-using Yx.Cs;
+using Jalrinor.Cs;
 
 /// <summary>
 /// Reads touch input each frame and drives the aim state machine: dragging moves the scope, a
@@ -353,7 +353,7 @@ public class PlayerAiming : MonoBehaviour {
 						}
 						game.task.Shoot(i);
 					}
-					if(game.game_mode==GameMode.normal){
+					if(game.game_mode==GameMode.single_target){
 						RaycastHit h;
 						if(Physics.Raycast(ray3,out h,200)&&Vector3.Distance(h.point,h.transform.position)<0.6) {
 							// The slow-motion camera plays for the last shot, or for any hit
@@ -386,7 +386,7 @@ public class PlayerAiming : MonoBehaviour {
 	/// high quality; ShootTime also calls it for delayed hits.
 	/// </summary>
 	public void dankong(Vector3 pp, GameObject xx) {
-		if(game.game_mode==GameMode.normal) {
+		if(game.game_mode==GameMode.single_target) {
 			float length=Vector3.Distance(pp,xx.transform.position);
 			game.hit_target(getPoint(length));
 			game.task.Shoot(getPoint(length));

@@ -178,9 +178,9 @@ public class PlayingButton : UIButtonListenner
 			if(game.game_mode==GameMode.bonus){
 				on(time_panel);
 			}
-			// Coming from the initial none state, the start tips are still open and must be closed
+			// Coming from the initial tips state, the start tips are still open and must be closed
 			// here.
-			if(last==GameUistatus.none)
+			if(last==GameUistatus.tips)
 			{
 				off(tips_panel);
 				off(bonus_tips_panel);
@@ -446,7 +446,7 @@ public class PlayingButton : UIButtonListenner
 		}
 		// From the initial state, back behaves like pressing ok: it starts the guide or play, then
 		// starts the aim.
-		if(now==GameUistatus.none)
+		if(now==GameUistatus.tips)
 		{
 			if(game.l.guide){
 				Change(GameUistatus.guide);
@@ -553,7 +553,7 @@ public class PlayingButton : UIButtonListenner
 			game.ChangeStatus(GameStatus.wait);
 			return true;
 		}
-		if(now==GameUistatus.none)
+		if(now==GameUistatus.tips)
 		{
 			if(button.name.Equals("ok")){
 				

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Jalrinor.Cs;
 using System.Collections;
 
 /// <summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Jalrinor.Cs;
 
 /// <summary>
 /// The slow-motion bullet camera. Phase one eases the shooter view for 1 s, then the bullet flies;

@@ -69,7 +69,7 @@ public class Task {
 			game=GameController.instance;
 		}
 		this.shoot++;
-		if(game.game_mode==GameMode.normal){
+		if(game.game_mode==GameMode.single_target){
 			ring[score]++;
 		}
 		this.score += score;
@@ -80,7 +80,7 @@ public class Task {
 			if(onshoot!=null){
 				onshoot(score);
 			}
-			if(GameController.instance.game_mode==GameMode.normal){
+			if(GameController.instance.game_mode==GameMode.single_target){
 				hit++;
 			} else {
 				hit+=score;

@@ -45,7 +45,7 @@ public class qiqiu : MonoBehaviour {
 		game.hit_target(score);
 		game.bbj.Reduce(this);
 
-		Yx.Cs.SingletonScript<AudioManager>.Instance.Balloon();
+		Jalrinor.Cs.SingletonScript<AudioManager>.Instance.Balloon();
 
 		return score;
 	}

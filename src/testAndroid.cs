@@ -1,8 +1,5 @@
 using UnityEngine;
-using Yx.Support;
-using Yx.Cs;
 using Privedex.Constant;
-using Yx.Notifaction;
 
 /// <summary>
 /// Static bridge to the Android activity; every call fails off Android.

@@ -1,11 +1,8 @@
 using UnityEngine;
-using Rotorz.Tile;
 using Privedex.Constant;
 using Privedex.Info;
 using System;
 using Dev;
-using Yx.Cs;
-using Yx.Support;
 public class tip : MonoBehaviour {
 
 	private MyEnvironment en;

@@ -1,10 +1,7 @@
-using Privedex.Core;
 using Privedex.Info;
 using Privedex.Support;
 using System;
 using System.Collections;
-using Yx.Cs;
-using Yx.Support;
 using UnityEngine;
 namespace Privedex.Constant
 {
@@ -341,11 +338,11 @@ namespace Privedex.Constant
 				
 				// Hours left of a 48-hour window, e.g. 10 hours after the offer started gives 38.
 				int limitedTime = 48-(int)MyUtil.DateDiffTimeHour(DateTime.Now, this.Limited_offer_time);
-				Yx.Cs.Singleton<FlurryLogger>.Instance.LimitedOffer_Purchase(cash, limitedTime);
+				Jalrinor.Cs.Singleton<FlurryLogger>.Instance.LimitedOffer_Purchase(cash, limitedTime);
 				Cash += 6000;
 				if (onbuyCash != null)
 					onbuyCash(12000);
-				Yx.Cs.Singleton<FlurryLogger>.Instance.Coins_Out("limited_offer",12000);
+				Jalrinor.Cs.Singleton<FlurryLogger>.Instance.Coins_Out("limited_offer",12000);
 				limited_buy = false;
 				limited_show = false;
 				data.WriteFile ("limited_buy", false);
@@ -454,7 +451,7 @@ namespace Privedex.Constant
 		/// </summary>
 		public void getAward( Privedex.Info.DateAward a)
 		{
-			Yx.Cs.Singleton<FlurryLogger>.Instance.Coins_Out("daily_bonus",a.cash);
+			Jalrinor.Cs.Singleton<FlurryLogger>.Instance.Coins_Out("daily_bonus",a.cash);
 			Cash+=a.cash;
 			if(onbuyCash!=null)
 				onbuyCash(a.cash);
@@ -511,8 +508,8 @@ namespace Privedex.Constant
 				Cash-=s.item_coin;
 				s.have=1;
 				s.save();
-				Yx.Cs.Singleton<FlurryLogger>.Instance.Coins_Consume(GetInstance().game_days,level_record,s.key,s.item_coin);
-				Yx.Cs.Singleton<FlurryLogger>.Instance.Item_Purchase(s.key);
+				Jalrinor.Cs.Singleton<FlurryLogger>.Instance.Coins_Consume(GetInstance().game_days,level_record,s.key,s.item_coin);
+				Jalrinor.Cs.Singleton<FlurryLogger>.Instance.Item_Purchase(s.key);
 				return true;
 			} else {
 				return false;	
@@ -529,14 +526,14 @@ namespace Privedex.Constant
 			lv.save();
 			Cash-=s.cost_coin;
 			
-			Yx.Cs.Singleton<FlurryLogger>.Instance.Coins_Consume(GetInstance().game_days,level_record,s.key,s.cost_coin);
+			Jalrinor.Cs.Singleton<FlurryLogger>.Instance.Coins_Consume(GetInstance().game_days,level_record,s.key,s.cost_coin);
 		}
 
 		/*人民币钻石*/
 		public bool buyCoin (Privedex.Info.Coin b) {
 
-			Yx.Cs.Singleton<FlurryLogger>.Instance.Coins_Out ("buy", b.coin);
-			Yx.Cs.Singleton<FlurryLogger>.Instance.Coins_Purchased (game_days, level_record, "buy_cash", b.dollar);
+			Jalrinor.Cs.Singleton<FlurryLogger>.Instance.Coins_Out ("buy", b.coin);
+			Jalrinor.Cs.Singleton<FlurryLogger>.Instance.Coins_Purchased (game_days, level_record, "buy_cash", b.dollar);
 					Cash += b.coin;
 			if ( onbuyCash!=null)
 				{onbuyCash(b.coin);}
@@ -727,7 +724,7 @@ namespace Privedex.Constant
 
 				if(voice==false)
 				{
-					Yx.Cs.Singleton<FlurryLogger>.Instance.Close_Music();
+					Jalrinor.Cs.Singleton<FlurryLogger>.Instance.Close_Music();
 				}
 
 				//voice changed event
@@ -762,7 +759,7 @@ namespace Privedex.Constant
 				vibrate = value;
 				if(vibrate==false)
 				{
-					Yx.Cs.Singleton<FlurryLogger>.Instance.Close_Shake();
+					Jalrinor.Cs.Singleton<FlurryLogger>.Instance.Close_Shake();
 				}
 				data.WriteFile ("vibrate", value);
 			}

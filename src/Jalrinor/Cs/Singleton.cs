@@ -1,0 +1,22 @@
+namespace Jalrinor.Cs
+{
+	/// <summary>
+	/// A plain class made once, on first use of Instance.
+	/// </summary>
+	public class Singleton<T> where T : class, new()
+	{
+		private static T instance;
+
+		public static T Instance
+		{
+			get
+			{
+				if (instance == null)
+				{
+					instance = new T();
+				}
+				return instance;
+			}
+		}
+	}
+}
