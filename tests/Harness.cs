@@ -1,0 +1,159 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Privedex.Constant;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Plays the game as the console player does: the start's scenes on the Unity stand-in, frames at
+/// 30 a second, clicks sent to named objects and fingers on the screen.
+/// </summary>
+public static class Play
+{
+	static bool registered;
+	static string prefs;
+
+	/// <summary>
+	/// A first launch with no saved data.
+	/// </summary>
+	public static void Start(string scene = "Loading", bool low = false)
+	{
+		prefs = Path.GetTempFileName();
+		Restart(scene, low);
+	}
+
+	/// <summary>
+	/// Quits and launches again on the same saved data; the game's singletons start over.
+	/// </summary>
+	public static void Restart(string scene = "Loading", bool low = false)
+	{
+		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
+		Environment.SetEnvironmentVariable("LOW_END_DEVICE", low ? "1" : null);
+		Activity.paid = false;
+		Host.Reset();
+		foreach (Type t in typeof(GameController).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition && !t.Name.StartsWith("<")))
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && f.FieldType.Assembly == t.Assembly && !f.FieldType.IsValueType)
+					f.SetValue(null, null);
+		typeof(testAndroid).GetField("environment", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, MyEnvironment.GetInstance());
+		if (!registered) {
+			Boot.Register();
+			registered = true;
+		}
+		Host.Start(scene);
+		Host.Step();
+	}
+
+	public static MyEnvironment Env { get { return MyEnvironment.GetInstance(); } }
+
+	/// <summary>
+	/// Saves a value before launch, as an earlier session would have.
+	/// </summary>
+	public static void Saved(string key, object value)
+	{
+		PlayerPrefs.SetString(key, value.ToString());
+	}
+
+	public static void Wait(float seconds) { Host.Run(seconds); }
+
+	public static GameObject Find(string name)
+	{
+		GameObject g = GameObject.Find(name);
+		Assert.True(g != null, "no active object " + name + " in " + Application.loadedLevelName);
+		return g;
+	}
+
+	public static void Click(string name)
+	{
+		Find(name).SendMessage("OnClick");
+		Host.Step();
+	}
+
+	public static void Back()
+	{
+		Host.PressBack();
+		Host.Step();
+	}
+
+	public static string Text(string name) { return Find(name).GetComponent<UILabel>().text; }
+
+	public static bool Shown(string name) { return GameObject.Find(name) != null; }
+
+	public static bool Logged(string text) { return Host.Log.Any(l => l.Contains(text)); }
+
+	public static bool Playing(string sound)
+	{
+		GameObject g = GameObject.Find(sound);
+		return g != null && g.audio.isPlaying;
+	}
+
+	/// <summary>
+	/// From Loading to the level list of the current scene, then into level lv.
+	/// </summary>
+	public static void EnterLevel(int lv)
+	{
+		Wait(1.5f);
+		Click("main_play");
+		Click("Scene" + Env.Scene);
+		Click("Level" + lv.ToString("00"));
+		Wait(1);
+		Assert.Equal(GameController.instance.freshman ? "Guide" : Env.getHigh() ? "Playing" : "Playing_Low", Application.loadedLevelName);
+	}
+
+	/// <summary>
+	/// Closes the tips, raises the gun with the first finger down and waits until aiming.
+	/// </summary>
+	public static GameController Aiming()
+	{
+		Click(GameController.instance.l.guide ? "ok" : "ok");
+		Host.SetFinger(0, new Vector2(480, 270));
+		for (int i = 0; i < 90 && GameController.instance.game_status != GameStatus.aim; i++) Host.Step();
+		Assert.Equal(GameStatus.aim, GameController.instance.game_status);
+		return GameController.instance;
+	}
+
+	static Vector2 finger = new Vector2(480, 270);
+
+	/// <summary>
+	/// Drags the first finger until the reticle covers the point, then taps with a second finger.
+	/// </summary>
+	public static void ShootAt(Vector3 world)
+	{
+		GameController game = GameController.instance;
+		for (int i = 0; i < 12; i++) {
+			Vector2 s = Camera.main.WorldToScreenPoint(world);
+			finger += (s - game.aim.ddd.draw_position) / 3;
+			Host.SetFinger(0, finger);
+			Host.Step();
+		}
+		Fire();
+	}
+
+	public static void Fire()
+	{
+		GameController game = GameController.instance;
+		for (int i = 0; i < 60 && game.aim.CanShoot(); i++) Host.Step();
+		Host.SetFinger(1, new Vector2(860, 100));
+		Host.Step();
+		Host.SetFinger(1, null);
+		Host.Step();
+	}
+
+	/// <summary>
+	/// Waits until the level's result panel is up.
+	/// </summary>
+	public static void Finish()
+	{
+		GameController game = GameController.instance;
+		for (int i = 0; i < 3000 && game.ui.now != GameUistatus.succeed && game.ui.now != GameUistatus.failed && game.ui.now != GameUistatus.rate; i++) Host.Step();
+	}
+
+	public static void NoErrors()
+	{
+		Assert.Empty(Host.Errors);
+	}
+}
