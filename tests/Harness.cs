@@ -96,7 +96,14 @@ public static class Play
 	/// </summary>
 	public static void EnterLevel(int lv)
 	{
-		Wait(1.5f);
+		Wait(2);
+		if (Shown("limited_purchase_panel")) {
+			Back();
+			Wait(1);
+		}
+		if (Shown("daily_panel")) {
+			Click("daily_ok");
+		}
 		Click("main_play");
 		Click("Scene" + Env.Scene);
 		Click("Level" + lv.ToString("00"));
@@ -121,11 +128,14 @@ public static class Play
 	/// <summary>
 	/// Drags the first finger until the reticle covers the point, then taps with a second finger.
 	/// </summary>
-	public static void ShootAt(Vector3 world)
+	public static void ShootAt(Transform target)
 	{
 		GameController game = GameController.instance;
-		for (int i = 0; i < 12; i++) {
-			Vector2 s = Camera.main.WorldToScreenPoint(world);
+		for (int i = 0; i < 15; i++) {
+			Vector2 s = Camera.main.WorldToScreenPoint(target.position);
+			if (i > 2 && Vector2.Distance(s, game.aim.ddd.draw_position) < 2) {
+				break;
+			}
 			finger += (s - game.aim.ddd.draw_position) / 3;
 			Host.SetFinger(0, finger);
 			Host.Step();
@@ -141,6 +151,37 @@ public static class Play
 		Host.Step();
 		Host.SetFinger(1, null);
 		Host.Step();
+	}
+
+	/// <summary>
+	/// The targets in play: the active colliders on the target layer, in front of the camera.
+	/// </summary>
+	public static BoxCollider[] Targets()
+	{
+		return Host.SceneObjects().Where(g => g.activeInHierarchy && g.layer == LayerMask.NameToLayer("target") && g.GetComponent<BoxCollider>() != null
+			&& Camera.main.WorldToScreenPoint(g.transform.position).z > 0).Select(g => g.GetComponent<BoxCollider>()).ToArray();
+	}
+
+	/// <summary>
+	/// Plays the level out as a good player: shoots each target as it comes (the ring, an upright
+	/// plate, a flying clay, a balloon) and keeps the finger down, until the result panel is up.
+	/// </summary>
+	public static void Clear()
+	{
+		GameController game = GameController.instance;
+		for (int i = 0; i < 3000 && game.game_status != GameStatus.pulldown && game.game_status != GameStatus.idle; i++) {
+			Host.SetFinger(0, finger);
+			foreach (BoxCollider target in Targets()) {
+				feidie clay = target.GetComponent<feidie>();
+				bool up = game.game_mode != GameMode.plural_target || target.transform.parent.eulerAngles.x < 1;
+				if (game.game_status == GameStatus.aim && up && (clay == null || !clay.luodi)) {
+					ShootAt(target.transform);
+					break;
+				}
+			}
+			Host.Step();
+		}
+		Finish();
 	}
 
 	/// <summary>

@@ -21,8 +21,8 @@ public static class Boot
 		Host.RegisterResources("Bullet/", n => Build.Node(null, "bullet" + n));
 		Host.RegisterResources("Glasses/", n => Build.Node(null, "glasses" + n));
 		Host.RegisterResources("ShootTime/", ShootTime);
-		Host.RegisterResources("Changjing/", Map);
-		Host.RegisterResources("diduanchangjing/", Map);
+		Host.RegisterResources("Changjing/", n => Map("Changjing", n));
+		Host.RegisterResources("diduanchangjing/", n => Map("diduanchangjing", n));
 		Host.RegisterResources("Audio/prefeb/", Sound);
 	}
 
@@ -68,9 +68,9 @@ public static class Boot
 	/// A map: the menu camera and man poses, three shoot positions of each kind, the clay launch
 	/// points "0".."3" and the ground, which the plates drop onto.
 	/// </summary>
-	static GameObject Map(string n)
+	static GameObject Map(string kind, string n)
 	{
-		GameObject map = Build.Node(null, "Changjing" + n);
+		GameObject map = Build.Node(null, kind + n);
 		SceneProperty scene = map.AddComponent<SceneProperty>();
 		scene.num = int.Parse(n);
 		scene.cm = Build.Node(map, "cm", 0, 2, -5).transform;

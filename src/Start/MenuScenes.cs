@@ -61,7 +61,7 @@ public static class MenuScenes
 
 		GameObject daily = Build.Panel(root, "daily_panel");
 		for (int i = 1; i <= 7; i++) {
-			GameObject day = Build.Node(daily, "Day" + i);
+			GameObject day = Build.Node(daily, "Day" + i, typeof(NotShow));
 			Build.Node(day, "all");
 			Build.Label(day, "cash");
 			Build.Label(day, "day");
@@ -124,17 +124,19 @@ public static class MenuScenes
 		GameObject shopObject = Build.Node(shopPanel, "shop");
 		Build.Label(shopObject, "id");
 		Build.Label(shopObject, "cash");
-		Build.Button(shopObject, "buy");
-		Build.Button(shopObject, "equip");
-		Build.Node(shopObject, "equipped");
+		GameObject state = Build.Node(shopObject, "state", typeof(NotShow));
+		Build.Button(state, "buy");
+		Build.Button(state, "equip");
+		Build.Sprite(state, "equipped", "equipped");
+		Build.Sprite(Build.Node(state, "zhifu"), "coin", "qian01");
 		Build.Sprite(shopObject, "shuxing").gameObject.AddComponent<UIStretch>();
-		Build.Node(Build.Node(shopObject, "zhifu"), "coin");
 		UILabel information = Build.Label(shopObject, "information_text");
 		foreach (string b in new string[] { "information", "item_left", "item_right", "Shopleft", "Shopright" }) {
 			Build.Button(shopObject, b);
 		}
 		GameObject itemView = Build.Node(shopObject, "item_view");
-		GameObject shopItems = Build.Node(itemView, "items");
+		GameObject shopItems = Build.Node(itemView, "items", typeof(NotShow));
+		GameObject properties = Build.Node(shopObject, "properties", typeof(NotShow));
 		string[] kinds = { "gun", "glasses", "bullet" };
 		int[] counts = { 5, 6, 5 };
 		Transform[] types = new Transform[3];
@@ -144,7 +146,7 @@ public static class MenuScenes
 			for (int i = 1; i <= counts[k]; i++) {
 				Build.Node(types[k].gameObject, kinds[k] + i);
 			}
-			shuxing[k] = Build.Node(shopObject, "shuxing_" + kinds[k]);
+			shuxing[k] = Build.Sprite(properties, "shuxing_" + kinds[k], kinds[k]).gameObject;
 		}
 		GameObject itemScroll = Build.Node(shopObject, "item_scroll");
 		itemScroll.AddComponent<NGUIItemSroll>().Items = shopItems;

@@ -119,9 +119,10 @@ public static class PlayScenes
 		UILabel bullets = Build.Label(title, "bullet");
 		Build.Button(title, "pause");
 		GameObject daoju = Build.Button(title, "eagle_eye");
-		GameObject daojuUse = Build.Node(title, "eagle_eye_use");
-		GameObject left = Build.Node(title, "left_arrow");
-		GameObject right = Build.Node(title, "right_arrow");
+		GameObject daojuUse = Build.Node(Build.Node(title, "booster", typeof(NotShow)), "eagle_eye_use");
+		GameObject arrows = Build.Node(title, "arrows", typeof(NotShow));
+		GameObject left = Build.Sprite(arrows, "left_arrow", "left").gameObject;
+		GameObject right = Build.Sprite(arrows, "right_arrow", "right").gameObject;
 		GameObject hits = Build.Node(title, "hits");
 		UILabel hit = Build.Label(hits, "hit");
 		hit.gameObject.AddComponent<UIAnchor>();
@@ -145,8 +146,9 @@ public static class PlayScenes
 
 		GameObject pause = Build.Panel(root, "pause_panel");
 		Build.Tasks(pause);
+		GameObject ticks = Build.Node(pause, "duihao", typeof(NotShow));
 		for (int i = 1; i <= 3; i++) {
-			Build.Sprite(pause, "playing_duihao_0" + i, "gou");
+			Build.Sprite(ticks, "playing_duihao_0" + i, "gou");
 		}
 		Buttons(pause, "back", "refresh", "quit");
 		pause.AddComponent<NGUIPausePanel>();
@@ -157,10 +159,13 @@ public static class PlayScenes
 
 		GameObject succeed = Build.Panel(root, "succeed_panel");
 		Build.Tasks(succeed);
+		GameObject achieve = Build.Node(succeed, "achieve", typeof(NotShow));
+		GameObject stars = Build.Node(succeed, "stars", typeof(NotShow));
+		GameObject hei = Build.Node(succeed, "hei", typeof(NotShow));
 		for (int i = 1; i <= 3; i++) {
-			Build.Sprite(succeed, "achieve_0" + i, "gou");
-			Build.Sprite(succeed, "star_0" + i, "star").gameObject.AddComponent<TweenScale>();
-			Build.Sprite(succeed, "hei_0" + i, "hei");
+			Build.Sprite(achieve, "achieve_0" + i, "gou");
+			Build.Sprite(stars, "star_0" + i, "star").gameObject.AddComponent<TweenScale>();
+			Build.Sprite(hei, "hei_0" + i, "hei");
 		}
 		Build.Label(succeed, "cash");
 		Buttons(succeed, "ok", "next", "refresh", "quit", "shop", "purchase");
@@ -204,6 +209,8 @@ public static class PlayScenes
 			Tip(tips, 1);
 		}
 
+		GameObject tips1 = Tip(root, 2).gameObject;
+		GameObject tips2 = Tip(root, 3).gameObject;
 		PlayingButton ui = root.AddComponent<PlayingButton>();
 		f.ui = ui;
 		ui.score_board = score;
@@ -227,11 +234,16 @@ public static class PlayScenes
 		ui.bonus_finish_panel = bonusFinish;
 		ui.bonus_tips_panel = bonusTips;
 		ui.bonus_pause_panel = bonusPause;
-		ui.tips1 = Tip(root, 2).gameObject;
-		ui.tips2 = Tip(root, 3).gameObject;
+		ui.tips1 = tips1;
+		ui.tips2 = tips2;
 		ui.guide = guidePanel;
-		foreach (GameObject hidden in new GameObject[] { title, bonusTips, time, pause, bonusPause, succeed, failed, bonusFinish, rate, buyGun, purchase, booster, guidePanel, resources, feidiePanel, ui.tips1, ui.tips2 }) {
-			hidden.active = false;
+		// Panels wake at load, and PlayingButton.Start closes them, so the level's task counts are
+		// not reset mid-level by a panel waking. The tutorial's close leaves most panels open, and
+		// the device-dependent panels are closed on the high setting only: those start closed.
+		purchase.active = booster.active = false;
+		GameObject[] closed = guide ? new GameObject[] { failed, pause, time, feidiePanel, rate, buyGun, bonusFinish, bonusPause, guidePanel, bonusTips } : new GameObject[] { ui.tips1, ui.tips2 };
+		foreach (GameObject panel in closed) {
+			panel.active = false;
 		}
 		return ui;
 	}
