@@ -126,14 +126,16 @@ public static class Play
 	static Vector2 finger = new Vector2(480, 270);
 
 	/// <summary>
-	/// Drags the first finger until the reticle covers the point, then taps with a second finger.
+	/// Once the gun is ready, drags the first finger until the reticle covers the target (moved by
+	/// offset), then taps with a second finger.
 	/// </summary>
-	public static void ShootAt(Transform target)
+	public static void ShootAt(Transform target, Vector3 offset = default(Vector3))
 	{
 		GameController game = GameController.instance;
+		for (int i = 0; i < 60 && game.aim.CanShoot(); i++) Host.Step();
 		for (int i = 0; i < 15; i++) {
-			Vector2 s = Camera.main.WorldToScreenPoint(target.position);
-			if (i > 2 && Vector2.Distance(s, game.aim.ddd.draw_position) < 2) {
+			Vector2 s = Camera.main.WorldToScreenPoint(target.position + offset);
+			if (i > 2 && Vector2.Distance(s, game.aim.ddd.draw_position) < 0.3f) {
 				break;
 			}
 			finger += (s - game.aim.ddd.draw_position) / 3;
@@ -164,17 +166,20 @@ public static class Play
 
 	/// <summary>
 	/// Plays the level out as a good player: shoots each target as it comes (the ring, an upright
-	/// plate, a flying clay, a balloon) and keeps the finger down, until the result panel is up.
+	/// plate, a clay well above the ground, a balloon) and keeps the finger down, until the result panel is up.
 	/// </summary>
-	public static void Clear()
+	public static void Clear(Action each = null)
 	{
 		GameController game = GameController.instance;
 		for (int i = 0; i < 3000 && game.game_status != GameStatus.pulldown && game.game_status != GameStatus.idle; i++) {
+			if (each != null) {
+				each();
+			}
 			Host.SetFinger(0, finger);
 			foreach (BoxCollider target in Targets()) {
 				feidie clay = target.GetComponent<feidie>();
 				bool up = game.game_mode != GameMode.plural_target || target.transform.parent.eulerAngles.x < 1;
-				if (game.game_status == GameStatus.aim && up && (clay == null || !clay.luodi)) {
+				if (game.game_status == GameStatus.aim && up && (clay == null || !clay.luodi && target.transform.position.y > 1.5f)) {
 					ShootAt(target.transform);
 					break;
 				}
@@ -195,6 +200,6 @@ public static class Play
 
 	public static void NoErrors()
 	{
-		Assert.Empty(Host.Errors);
+		Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
 	}
 }

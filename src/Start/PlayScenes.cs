@@ -50,7 +50,7 @@ public static class PlayScenes
 
 		GameObject single = Build.Node(null, "target");
 		GameObject ring = Build.Node(single, "ring", 0, 1.5f, 0);
-		Build.Box(ring, 1.2f, 1.2f, 0.1f, target);
+		Build.Box(ring, 1.2f, 1.2f, 0.01f, target);
 		ring.AddComponent<MeshRenderer>();
 		Move move = ring.AddComponent<Move>();
 		move.time = 3;

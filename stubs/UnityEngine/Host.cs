@@ -75,6 +75,7 @@ namespace UnityEngine {
 			Drawings.Clear();
 			Quit = false;
 			Time.timeScale = 1;
+			Random.seed = 0;
 			AudioListener.pause = false;
 			fingers = new Vector2?[2];
 			lastFingers = new Vector2?[2];
