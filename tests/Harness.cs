@@ -14,25 +14,43 @@ using Xunit;
 /// </summary>
 public static class Play
 {
-	static bool registered;
+	static bool registered, lowDevice;
 	static string prefs;
 
 	/// <summary>
-	/// A first launch with no saved data.
+	/// A first launch with no saved data, on a high-end phone or a low-end one.
 	/// </summary>
 	public static void Start(string scene = "Loading", bool low = false)
 	{
 		prefs = Path.GetTempFileName();
-		Restart(scene, low);
+		lowDevice = low;
+		Restart(scene);
+	}
+
+	/// <summary>
+	/// A player past the tutorial who took today's reward, launched to the main menu.
+	/// </summary>
+	public static void Returning(int cash = 100, int stars = 0, params (string key, object value)[] saved)
+	{
+		Start();
+		Saved("freshman", "yes");
+		Saved("last_date_reward_time", DateTime.Today.Ticks);
+		Saved("cash", cash);
+		Saved("star_num", stars);
+		foreach (var v in saved) {
+			Saved(v.key, v.value);
+		}
+		Restart();
+		Wait(1.1f);
 	}
 
 	/// <summary>
 	/// Quits and launches again on the same saved data; the game's singletons start over.
 	/// </summary>
-	public static void Restart(string scene = "Loading", bool low = false)
+	public static void Restart(string scene = "Loading")
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
-		Environment.SetEnvironmentVariable("LOW_END_DEVICE", low ? "1" : null);
+		Environment.SetEnvironmentVariable("LOW_END_DEVICE", lowDevice ? "1" : null);
 		Activity.paid = false;
 		Host.Reset();
 		foreach (Type t in typeof(GameController).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition && !t.Name.StartsWith("<")))

@@ -10,7 +10,7 @@ public class PlayRules
 		Start(low: low);
 		Saved("freshman", "yes");
 		Saved("level_1_" + lv + "have", 1);
-		Restart(low: low);
+		Restart();
 		EnterLevel(lv);
 		return Aiming();
 	}

@@ -5,17 +5,10 @@ using static Play;
 
 public class PlayTests
 {
-	static void Player()
-	{
-		Start();
-		Saved("freshman", "yes");
-		Restart();
-	}
-
 	[Fact]
 	public void Single_target_level_scores_rings_and_pays_stars_coins_and_the_next_level()
 	{
-		Player();
+		Returning();
 		EnterLevel(1);
 		GameController game = Aiming();
 		Assert.Equal(GameMode.single_target, game.game_mode);
@@ -26,16 +19,29 @@ public class PlayTests
 		Assert.True(Env.Cash > 100);
 		NoErrors();
 	}
+
+	[Fact]
+	public void The_rate_panel_follows_a_win_only_while_rate_is_off_and_asks_the_store()
+	{
+		Returning();
+		EnterLevel(1);
+		Env.rate = false;
+		Aiming();
+		Clear();
+		Assert.True(Shown("rate_panel"));
+		Click("rate_ok");
+		Assert.True(Logged("store: rate"));
+		Assert.True(Shown("succeed_panel"));
+		Assert.True(Env.rate);
+		NoErrors();
+	}
 }
 public class PlateTests
 {
 	[Fact]
 	public void Plate_level_counts_hits_and_ends_when_the_plates_are_gone()
 	{
-		Start();
-		Saved("freshman", "yes");
-		Saved("level_1_10have", 1);
-		Restart();
+		Returning(100, 0, ("level_1_10have", 1));
 		EnterLevel(10);
 		GameController game = Aiming();
 		Assert.Equal(GameMode.plural_target, game.game_mode);
@@ -51,10 +57,7 @@ public class ClayTests
 	[Fact]
 	public void Clay_level_throws_rounds_reloads_between_them_and_replays_the_last_hit()
 	{
-		Start();
-		Saved("freshman", "yes");
-		Saved("level_1_9have", 1);
-		Restart();
+		Returning(100, 0, ("level_1_9have", 1));
 		EnterLevel(9);
 		GameController game = Aiming();
 		Assert.Equal(GameMode.clay_pigeon_shooting, game.game_mode);
@@ -72,10 +75,7 @@ public class BalloonTests
 	[Fact]
 	public void Balloon_bonus_runs_for_the_level_time_pays_its_score_and_three_stars_on_the_first_clear()
 	{
-		Start();
-		Saved("freshman", "yes");
-		Saved("level_1_4have", 1);
-		Restart();
+		Returning(100, 0, ("level_1_4have", 1));
 		EnterLevel(4);
 		GameController game = Aiming();
 		Assert.Equal(GameMode.bonus, game.game_mode);
@@ -95,10 +95,7 @@ public class ScreenTests
 	[Fact]
 	public void Tips_guide_demo_skip_pause_resume_retry_and_quit()
 	{
-		Start();
-		Saved("freshman", "yes");
-		Saved("level_1_3have", 1);
-		Restart();
+		Returning(100, 0, ("level_1_3have", 1));
 		EnterLevel(3);
 		GameController game = GameController.instance;
 		Assert.True(Shown("tips_panel"));
@@ -138,9 +135,7 @@ public class ScreenTests
 	[Fact]
 	public void Result_panels_lead_to_the_shop_and_the_recharge()
 	{
-		Start();
-		Saved("freshman", "yes");
-		Restart();
+		Returning();
 		EnterLevel(1);
 		GameController game = Aiming();
 		for (int i = 0; i < 3; i++) {
@@ -169,11 +164,7 @@ public class BoosterTests
 	[Fact]
 	public void Booster_costs_1000_and_its_magic_bullet_hits_every_plate_short_coins_open_the_purchase_panel()
 	{
-		Start();
-		Saved("freshman", "yes");
-		Saved("level_1_10have", 1);
-		Saved("cash", 1500);
-		Restart();
+		Returning(1500, 0, ("level_1_10have", 1));
 		EnterLevel(10);
 		GameController game = Aiming();
 		while (Targets().Length < 2) {
@@ -202,12 +193,7 @@ public class ProgressTests
 	[Fact]
 	public void A_later_scene_with_the_first_gun_sends_the_player_to_the_shop()
 	{
-		Start();
-		Saved("freshman", "yes");
-		Saved("Scene_jilu", 2);
-		Saved("scene_2have", 1);
-		Saved("level_2_1have", 1);
-		Restart();
+		Returning(100, 0, ("Scene_jilu", 2), ("scene_2have", 1), ("level_2_1have", 1));
 		EnterLevel(1);
 		Assert.True(Shown("buy_gun_panel"));
 		Click("buy_gun");
@@ -244,12 +230,7 @@ public class ProgressTests
 	[Fact]
 	public void Stars_add_up_unlock_the_next_scene_and_after_level_30_next_goes_on_to_it()
 	{
-		Start();
-		Saved("freshman", "yes");
-		Saved("LV_jilu", 30);
-		Saved("level_1_30have", 1);
-		Saved("star_num", 79);
-		Restart();
+		Returning(100, 79, ("LV_jilu", 30), ("level_1_30have", 1));
 		EnterLevel(30);
 		Aiming();
 		Clear();
@@ -268,9 +249,7 @@ public class ProgressTests
 	[Fact]
 	public void Music_follows_the_scene_and_the_result_and_nothing_plays_while_voice_is_off()
 	{
-		Start();
-		Saved("freshman", "yes");
-		Restart();
+		Returning();
 		EnterLevel(1);
 		Assert.True(Playing("Music_1"));
 		Assert.False(Playing("Music_Menu"));
@@ -305,7 +284,7 @@ public class ProgressTests
 		Start(low: true);
 		Saved("freshman", "yes");
 		Saved("level_1_9have", 1);
-		Restart(low: true);
+		Restart();
 		Wait(2);
 		Assert.Equal("Main_Low", Application.loadedLevelName);
 		EnterLevel(9);

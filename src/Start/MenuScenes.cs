@@ -57,14 +57,14 @@ public static class MenuScenes
 		caidan.caidan = egg;
 		caidan.caidan_time = Build.Label(egg, "caidan_time");
 		GameObject video1 = Build.Button(main, "main_button_video", typeof(TweenScale));
-		UILabel qian1 = Build.Label(video1, "qian");
+		UILabel qian1 = Build.Label(video1, "qian", "+100");
 
 		GameObject daily = Build.Panel(root, "daily_panel");
 		for (int i = 1; i <= 7; i++) {
 			GameObject day = Build.Node(daily, "Day" + i, typeof(NotShow));
-			Build.Node(day, "all");
-			Build.Label(day, "cash");
-			Build.Label(day, "day");
+			GameObject all = Build.Node(day, "all");
+			Build.Label(all, "cash");
+			Build.Label(all, "day");
 			Build.Sprite(day, "recieve", "gou").gameObject.AddComponent<TweenAlpha>();
 			Build.Node(day, "unrecieve");
 			day.AddComponent<NGUIDailyRewardItem>();
@@ -130,7 +130,8 @@ public static class MenuScenes
 		Build.Sprite(state, "equipped", "equipped");
 		Build.Sprite(Build.Node(state, "zhifu"), "coin", "qian01");
 		Build.Sprite(shopObject, "shuxing").gameObject.AddComponent<UIStretch>();
-		UILabel information = Build.Label(shopObject, "information_text");
+		UILabel information = Build.Label(Build.Node(shopObject, "info_page", typeof(NotShow)), "information_text");
+		information.gameObject.active = false;
 		foreach (string b in new string[] { "information", "item_left", "item_right", "Shopleft", "Shopright" }) {
 			Build.Button(shopObject, b);
 		}
@@ -163,7 +164,7 @@ public static class MenuScenes
 		GameObject recharge = Build.Panel(root, "recharge_panel");
 		CoinPacks(recharge);
 		GameObject video2 = Build.Button(recharge, "recharge_video", typeof(TweenScale));
-		UILabel qian2 = Build.Label(video2, "qian");
+		UILabel qian2 = Build.Label(video2, "qian", "+100");
 
 		GameObject buyScene = Build.Panel(root, "buy_scene_panel");
 		Build.Label(Build.Node(buyScene, "buy_scene_page", typeof(BuyScenePage)), "cash");

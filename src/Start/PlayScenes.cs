@@ -45,7 +45,7 @@ public static class PlayScenes
 		aim.yanjing = Build.Node(aimObject, "yanjing");
 		aim.body = Build.Node(aimObject, "body");
 		game.aim = aim;
-		game.player = Build.Node(position, "player");
+		game.player = Build.Node(position, "player", typeof(Man));
 		Build.Clips(game.player, "huandan", 2, "fangqiang", 1, "juqiang", 1, "daiji", 2);
 
 		GameObject single = Build.Node(null, "target");
