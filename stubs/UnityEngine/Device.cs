@@ -11,13 +11,11 @@ namespace UnityEngine {
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get; private set; }
 
 		internal static void Advance(float frame) {
 			deltaTime = frame * timeScale;
 			time += deltaTime;
 			realtimeSinceStartup += frame;
-			frameCount++;
 		}
 	}
 
@@ -44,10 +42,6 @@ namespace UnityEngine {
 
 		public static Vector3 mousePosition {
 			get { return Host.positions[0]; }
-		}
-
-		public static int touchCount {
-			get { return (Host.fingers[0].HasValue ? 1 : 0) + (Host.fingers[1].HasValue ? 1 : 0); }
 		}
 
 		public static Touch GetTouch(int index) {

@@ -366,11 +366,6 @@ namespace UnityEngine {
 				Advance(r);
 			}
 		}
-
-		internal static IEnumerator Later(MonoBehaviour b, string name, float time) {
-			yield return new WaitForSeconds(time);
-			Invoke(b, name, null);
-		}
 	}
 
 	public sealed class Coroutine {
@@ -393,6 +388,5 @@ namespace UnityEngine {
 
 	public class AsyncOperation : YieldInstruction {
 		public bool isDone;
-		public float progress { get { return isDone ? 1 : 0; } }
 	}
 }

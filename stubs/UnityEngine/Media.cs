@@ -23,13 +23,11 @@ namespace UnityEngine {
 	}
 
 	public class Animation : Behaviour {
-		public AnimationClip clip;
 		public List<AnimationState> states = new List<AnimationState>();
 
 		public void AddClip(AnimationClip clip, string newName) {
 			clip.name = newName;
 			states.Add(new AnimationState { name = newName, clip = clip });
-			if (this.clip == null) this.clip = clip;
 		}
 
 		public AnimationState this[string name] {
@@ -39,10 +37,6 @@ namespace UnityEngine {
 		public AnimationClip GetClip(string name) {
 			AnimationState s = this[name];
 			return s == null ? null : s.clip;
-		}
-
-		public bool Play() {
-			return clip != null && Play(clip.name);
 		}
 
 		public bool Play(string name) {
@@ -62,15 +56,6 @@ namespace UnityEngine {
 				s.enabled = false;
 				s.time = 0;
 			}
-		}
-
-		public bool isPlaying {
-			get { return states.Exists(s => s.enabled); }
-		}
-
-		public bool IsPlaying(string name) {
-			AnimationState s = this[name];
-			return s != null && s.enabled;
 		}
 
 		// A clip that neither loops nor clamps stops at its end.
@@ -131,10 +116,6 @@ namespace UnityEngine {
 
 		public void Play(bool withChildren = true) {
 			isPlaying = true;
-		}
-
-		public void Stop() {
-			isPlaying = false;
 		}
 	}
 

@@ -80,8 +80,6 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	public sealed class GameObject : Object {
 		internal List<Component> components = new List<Component>();
 		internal bool activeSelf = true, isAsset, keep;
@@ -183,14 +181,10 @@ namespace UnityEngine {
 		}
 
 		// Reaches private methods of every script on the object, as Unity's SendMessage does.
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
+		public void SendMessage(string methodName, object value = null) {
 			if (!activeInHierarchy) return;
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour && !c.destroyed) Host.Invoke((MonoBehaviour)c, methodName, value);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options) {
-			SendMessage(methodName, null, options);
 		}
 
 		public static GameObject Find(string name) {
@@ -231,7 +225,6 @@ namespace UnityEngine {
 		public T[] GetComponents<T>() where T : Component { return gameObject.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component {
@@ -268,13 +261,6 @@ namespace UnityEngine {
 			Host.StopRoutines(this, null);
 		}
 
-		public void Invoke(string methodName, float time) {
-			StartCoroutine(Host.Later(this, methodName, time));
-		}
-
-		public static void print(object message) {
-			Debug.Log(message);
-		}
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -286,7 +272,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		internal List<Transform> children = new List<Transform>();
 		Transform parentTransform;
 		public Vector3 localPosition;
@@ -337,9 +323,6 @@ namespace UnityEngine {
 			set { localRotation = Quaternion.Euler(value); }
 		}
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 p) {
 			Vector3 local = localPosition + localRotation * Vector3.Scale(localScale, p);
@@ -352,8 +335,6 @@ namespace UnityEngine {
 			return new Vector3(local.x / localScale.x, local.y / localScale.y, local.z / localScale.z);
 		}
 
-		public int childCount { get { return children.Count; } }
-
 		public int GetChildCount() {
 			return children.Count;
 		}
@@ -362,17 +343,9 @@ namespace UnityEngine {
 			return children[index];
 		}
 
-		public Transform Find(string name) {
-			return children.Find(c => c.name == name);
-		}
-
 		public void LookAt(Vector3 worldPosition) {
 			Vector3 d = worldPosition - position;
 			if (d != Vector3.zero) rotation = Quaternion.LookRotation(d);
-		}
-
-		public void LookAt(Transform target) {
-			LookAt(target.position);
 		}
 
 		public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) {
@@ -381,9 +354,6 @@ namespace UnityEngine {
 			else rotation = q * rotation;
 		}
 
-		public IEnumerator GetEnumerator() {
-			return children.ToArray().GetEnumerator();
-		}
 	}
 
 	public enum Space { World, Self }
