@@ -118,8 +118,8 @@ public static class PlayScenes
 		UILabel score = Build.Label(title, "score");
 		UILabel bullets = Build.Label(title, "bullet");
 		Build.Button(title, "pause");
-		GameObject daoju = Build.Button(title, "eagle_eye");
-		GameObject daojuUse = Build.Node(Build.Node(title, "booster", typeof(NotShow)), "eagle_eye_use");
+		GameObject daoju = Build.Button(root, "eagle_eye");
+		GameObject daojuUse = Build.Sprite(root, "eagle_eye_use", "eagle_eye").gameObject;
 		GameObject arrows = Build.Node(title, "arrows", typeof(NotShow));
 		GameObject left = Build.Sprite(arrows, "left_arrow", "left").gameObject;
 		GameObject right = Build.Sprite(arrows, "right_arrow", "right").gameObject;
