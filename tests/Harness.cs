@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -49,6 +50,7 @@ public static class Play
 	/// </summary>
 	public static void Restart(string scene = "Loading")
 	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
 		Environment.SetEnvironmentVariable("LOW_END_DEVICE", lowDevice ? "1" : null);
 		Activity.paid = false;
@@ -134,8 +136,9 @@ public static class Play
 	/// </summary>
 	public static GameController Aiming()
 	{
-		Click(GameController.instance.l.guide ? "ok" : "ok");
-		Host.SetFinger(0, new Vector2(480, 270));
+		Click("ok");
+		finger = new Vector2(480, 270);
+		Host.SetFinger(0, finger);
 		for (int i = 0; i < 90 && GameController.instance.game_status != GameStatus.aim; i++) Host.Step();
 		Assert.Equal(GameStatus.aim, GameController.instance.game_status);
 		return GameController.instance;

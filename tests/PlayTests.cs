@@ -36,6 +36,7 @@ public class PlayTests
 		NoErrors();
 	}
 }
+
 public class PlateTests
 {
 	[Fact]

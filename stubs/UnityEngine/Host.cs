@@ -11,7 +11,7 @@ namespace UnityEngine {
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Object> destroyQueue = new List<Object>();
 		internal static bool assetMode, loading;
-		internal static int sequence;
+		internal static int sequence, frame;
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static List<string> sceneOrder = new List<string>();
 		static List<KeyValuePair<string, Func<string, Object>>> resources = new List<KeyValuePair<string, Func<string, Object>>>();
@@ -89,6 +89,7 @@ namespace UnityEngine {
 
 		// One frame: input, Start, Update, coroutines, LateUpdate, OnGUI, end of frame, destruction, physics, loading.
 		public static void Step() {
+			frame++;
 			backPressed = backKey;
 			backKey = false;
 			Time.Advance(FrameTime);
@@ -320,6 +321,7 @@ namespace UnityEngine {
 			public string name;
 			public object wait;
 			public float until;
+			public int frame;
 			public Coroutine handle = new Coroutine();
 		}
 
@@ -352,6 +354,7 @@ namespace UnityEngine {
 				return;
 			}
 			r.wait = r.body.Current;
+			r.frame = frame;
 			if (r.wait is WaitForSeconds) r.until = Time.time + ((WaitForSeconds)r.wait).seconds;
 		}
 
@@ -359,7 +362,7 @@ namespace UnityEngine {
 			foreach (Routine r in routines.ToArray()) {
 				if (!routines.Contains(r)) continue;
 				bool endOfFrame = r.wait is WaitForEndOfFrame;
-				if ((phase == typeof(WaitForEndOfFrame)) != endOfFrame) continue;
+				if ((phase == typeof(WaitForEndOfFrame)) != endOfFrame || phase == null && r.frame == frame) continue;
 				if (r.wait is WaitForSeconds && Time.time < r.until - 0.00001f) continue;
 				if (r.wait is AsyncOperation && !((AsyncOperation)r.wait).isDone) continue;
 				if (r.wait is Coroutine && !((Coroutine)r.wait).done) continue;
