@@ -33,7 +33,22 @@ public static class Play
 	/// </summary>
 	public static void Returning(int cash = 100, int stars = 0, params (string key, object value)[] saved)
 	{
-		Start();
+		Launch(false, cash, stars, saved);
+	}
+
+	/// <summary>
+	/// A returning player on either kind of phone, in scene 1's level lv with the gun raised.
+	/// </summary>
+	public static GameController PlayLevel(int lv, bool low = false)
+	{
+		Launch(low, 100, 0, ("level_1_" + lv + "have", 1));
+		EnterLevel(lv);
+		return Aiming();
+	}
+
+	static void Launch(bool low, int cash, int stars, params (string key, object value)[] saved)
+	{
+		Start(low: low);
 		Saved("freshman", "yes");
 		Saved("last_date_reward_time", DateTime.Today.Ticks);
 		Saved("cash", cash);

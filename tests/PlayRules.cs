@@ -5,16 +5,6 @@ using static Play;
 
 public class PlayRules
 {
-	static GameController Level(int lv, bool low = false)
-	{
-		Start(low: low);
-		Saved("freshman", "yes");
-		Saved("level_1_" + lv + "have", 1);
-		Restart();
-		EnterLevel(lv);
-		return Aiming();
-	}
-
 	static Transform Ring()
 	{
 		return GameController.instance.target.GetComponentInChildren<BoxCollider>().transform;
@@ -23,7 +13,7 @@ public class PlayRules
 	[Fact]
 	public void Rings_score_by_distance_from_the_centre_and_a_shot_off_the_ring_is_a_miss()
 	{
-		GameController game = Level(2, true);
+		GameController game = PlayLevel(2, true);
 		ShootAt(Ring());
 		Assert.Equal(10, game.task.Score);
 		ShootAt(Ring(), new Vector3(0, 0.105f, 0));
@@ -41,7 +31,7 @@ public class PlayRules
 	[Fact]
 	public void Stars_count_once_per_level_pay_with_the_score_and_a_failed_level_pays_a_fifth()
 	{
-		GameController game = Level(1, true);
+		GameController game = PlayLevel(1, true);
 		int cash = Env.Cash;
 		ShootAt(Ring(), new Vector3(0, 0.31f, 0));
 		ShootAt(Ring(), new Vector3(0, -0.31f, 0));
@@ -74,7 +64,7 @@ public class PlayRules
 	[Fact]
 	public void Only_the_shot_that_clears_the_last_plate_is_replayed_by_the_bullet_camera()
 	{
-		GameController game = Level(10);
+		GameController game = PlayLevel(10);
 		int replays = 0;
 		bool flying = false;
 		Clear(() => {

@@ -8,9 +8,7 @@ public class PlayTests
 	[Fact]
 	public void Single_target_level_scores_rings_and_pays_stars_coins_and_the_next_level()
 	{
-		Returning();
-		EnterLevel(1);
-		GameController game = Aiming();
+		GameController game = PlayLevel(1);
 		Assert.Equal(GameMode.single_target, game.game_mode);
 		Clear();
 		Assert.Equal(GameUistatus.succeed, game.ui.now);
@@ -42,9 +40,7 @@ public class PlateTests
 	[Fact]
 	public void Plate_level_counts_hits_and_ends_when_the_plates_are_gone()
 	{
-		Returning(100, 0, ("level_1_10have", 1));
-		EnterLevel(10);
-		GameController game = Aiming();
+		GameController game = PlayLevel(10);
 		Assert.Equal(GameMode.plural_target, game.game_mode);
 		Clear();
 		Assert.Equal(GameUistatus.succeed, game.ui.now);
@@ -58,9 +54,7 @@ public class ClayTests
 	[Fact]
 	public void Clay_level_throws_rounds_reloads_between_them_and_replays_the_last_hit()
 	{
-		Returning(100, 0, ("level_1_9have", 1));
-		EnterLevel(9);
-		GameController game = Aiming();
+		GameController game = PlayLevel(9);
 		Assert.Equal(GameMode.clay_pigeon_shooting, game.game_mode);
 		Clear();
 		Assert.Equal(game.l.num, game.paobaji.num);
@@ -76,9 +70,7 @@ public class BalloonTests
 	[Fact]
 	public void Balloon_bonus_runs_for_the_level_time_pays_its_score_and_three_stars_on_the_first_clear()
 	{
-		Returning(100, 0, ("level_1_4have", 1));
-		EnterLevel(4);
-		GameController game = Aiming();
+		GameController game = PlayLevel(4);
 		Assert.Equal(GameMode.bonus, game.game_mode);
 		int cash = Env.Cash;
 		Clear();
@@ -136,9 +128,7 @@ public class ScreenTests
 	[Fact]
 	public void Result_panels_lead_to_the_shop_and_the_recharge()
 	{
-		Returning();
-		EnterLevel(1);
-		GameController game = Aiming();
+		GameController game = PlayLevel(1);
 		for (int i = 0; i < 3; i++) {
 			Fire();
 		}

@@ -22,7 +22,6 @@ namespace UnityEngine {
 	public enum KeyCode { None = 0, Escape = 27 }
 
 	public struct Touch {
-		public int fingerId;
 		public Vector2 position;
 	}
 
@@ -45,7 +44,7 @@ namespace UnityEngine {
 		}
 
 		public static Touch GetTouch(int index) {
-			return new Touch { fingerId = index, position = Host.positions[index] };
+			return new Touch { position = Host.positions[index] };
 		}
 
 		public static bool GetKeyDown(KeyCode key) {

@@ -93,10 +93,9 @@ namespace UnityEngine {
 			backPressed = backKey;
 			backKey = false;
 			Time.Advance(FrameTime);
-			foreach (Action m in messages.ToArray()) {
-				messages.Remove(m);
-				Guard(m);
-			}
+			Action[] due = messages.ToArray();
+			messages.Clear();
+			foreach (Action m in due) Guard(m);
 			List<MonoBehaviour> list = Behaviours();
 			foreach (MonoBehaviour b in list)
 				if (b.running && !b.started) {
@@ -138,9 +137,8 @@ namespace UnityEngine {
 		static void Motion() {
 			foreach (GameObject g in SceneObjects())
 				if (g.activeInHierarchy) {
-					Rigidbody r = g.GetComponent<Rigidbody>();
-					if (r != null) r.Step(Time.deltaTime);
 					foreach (Component c in g.components) {
+						if (c is Rigidbody) ((Rigidbody)c).Step(Time.deltaTime);
 						if (c is Animation) ((Animation)c).Step(Time.deltaTime);
 						if (c is AudioSource) ((AudioSource)c).Step(FrameTime);
 					}
@@ -211,22 +209,20 @@ namespace UnityEngine {
 		// Awake on the first activation, then OnEnable or OnDisable whenever the running state changes.
 		internal static void Refresh(MonoBehaviour b) {
 			if (loading || b.gameObject.isAsset || b.destroyed) return;
-			if (!b.gameObject.activeInHierarchy) {
-				if (b.running) {
-					b.running = false;
-					Invoke(b, "OnDisable", null);
-				}
-				return;
-			}
-			if (!b.awoken) {
+			if (b.gameObject.activeInHierarchy && !b.awoken) {
 				b.awoken = true;
 				Invoke(b, "Awake", null);
 			}
-			bool run = b.enabled && b.gameObject.activeInHierarchy && !b.destroyed;
-			if (run && !b.running) {
-				b.running = true;
-				Invoke(b, "OnEnable", null);
-			} else if (!run && b.running) {
+			if (b.enabled && b.gameObject.activeInHierarchy) {
+				if (!b.running) {
+					b.running = true;
+					Invoke(b, "OnEnable", null);
+				}
+			} else Disable(b);
+		}
+
+		static void Disable(MonoBehaviour b) {
+			if (b.running) {
 				b.running = false;
 				Invoke(b, "OnDisable", null);
 			}
@@ -253,10 +249,7 @@ namespace UnityEngine {
 		static void Retire(Component c) {
 			MonoBehaviour b = c as MonoBehaviour;
 			if (b != null) {
-				if (b.running) {
-					b.running = false;
-					Invoke(b, "OnDisable", null);
-				}
+				Disable(b);
 				StopRoutines(b, null);
 				if (b.awoken) Invoke(b, "OnDestroy", null);
 			}
@@ -329,7 +322,6 @@ namespace UnityEngine {
 			Routine r = new Routine { owner = owner, body = body, name = name };
 			if (!owner.gameObject.activeInHierarchy) {
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
-				r.handle.done = true;
 				return r.handle;
 			}
 			routines.Add(r);
@@ -339,10 +331,7 @@ namespace UnityEngine {
 
 		internal static void StopRoutines(MonoBehaviour owner, string name) {
 			foreach (Routine r in routines.ToArray())
-				if (r.owner == owner && (name == null || r.name == name)) {
-					routines.Remove(r);
-					r.handle.done = true;
-				}
+				if (r.owner == owner && (name == null || r.name == name)) routines.Remove(r);
 		}
 
 		static void Advance(Routine r) {
@@ -350,7 +339,6 @@ namespace UnityEngine {
 			Guard(() => more = r.body.MoveNext());
 			if (!more || r.owner.destroyed) {
 				routines.Remove(r);
-				r.handle.done = true;
 				return;
 			}
 			r.wait = r.body.Current;
@@ -365,14 +353,12 @@ namespace UnityEngine {
 				if ((phase == typeof(WaitForEndOfFrame)) != endOfFrame || phase == null && r.frame == frame) continue;
 				if (r.wait is WaitForSeconds && Time.time < r.until - 0.00001f) continue;
 				if (r.wait is AsyncOperation && !((AsyncOperation)r.wait).isDone) continue;
-				if (r.wait is Coroutine && !((Coroutine)r.wait).done) continue;
 				Advance(r);
 			}
 		}
 	}
 
 	public sealed class Coroutine {
-		internal bool done;
 	}
 
 	public class YieldInstruction {

@@ -49,6 +49,10 @@ namespace UnityEngine {
 		public Vector3(float x, float y) : this(x, y, 0) {
 		}
 
+		public float this[int i] {
+			get { return i == 0 ? x : i == 1 ? y : z; }
+		}
+
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }

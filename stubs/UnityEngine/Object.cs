@@ -52,14 +52,6 @@ namespace UnityEngine {
 			return Cloner.Clone(original);
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-			Object o = Cloner.Clone(original);
-			Transform t = o is GameObject ? ((GameObject)o).transform : ((Component)o).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return o;
-		}
-
 		// Destruction happens at the end of the frame.
 		public static void Destroy(Object o) {
 			if (!IsNull(o)) Host.destroyQueue.Add(o);
@@ -85,9 +77,6 @@ namespace UnityEngine {
 		internal bool activeSelf = true, isAsset, keep;
 		public string tag = "Untagged";
 		public int layer;
-
-		public GameObject() : this("New Game Object") {
-		}
 
 		public GameObject(string name) {
 			this.name = name;
@@ -211,7 +200,6 @@ namespace UnityEngine {
 		}
 
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public Animation animation { get { return gameObject.animation; } }
 		public AudioSource audio { get { return gameObject.audio; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
@@ -222,9 +210,7 @@ namespace UnityEngine {
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponents<T>() where T : Component { return gameObject.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 	}
 
 	public class Behaviour : Component {
@@ -274,7 +260,7 @@ namespace UnityEngine {
 
 	public class Transform : Component {
 		internal List<Transform> children = new List<Transform>();
-		Transform parentTransform;
+		internal Transform parentTransform;
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
@@ -361,7 +347,7 @@ namespace UnityEngine {
 	// Instantiate: a deep copy of the object's hierarchy whose references into that hierarchy point at
 	// the copies. Engine state and public or [SerializeField] script fields are copied, as Unity serializes them.
 	static class Cloner {
-		static readonly string[] skipped = { "children", "parentTransform", "<gameObject>k__BackingField", "sequence", "destroyed", "awoken", "running", "started", "instance" };
+		static readonly string[] skipped = { "children", "parentTransform", "<gameObject>k__BackingField", "sequence", "destroyed", "awoken", "running", "started", "ownMaterial" };
 
 		internal static Object Clone(Object original) {
 			GameObject root = original as GameObject ?? ((Component)original).gameObject;
@@ -392,7 +378,7 @@ namespace UnityEngine {
 			g.transform.localRotation = t.localRotation;
 			g.transform.localScale = t.localScale;
 			if (parent != null) {
-				typeof(Transform).GetField("parentTransform", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(g.transform, parent);
+				g.transform.parentTransform = parent;
 				parent.children.Add(g.transform);
 			}
 			foreach (Component c in t.gameObject.components)
@@ -408,12 +394,13 @@ namespace UnityEngine {
 		}
 
 		static void Fields(object from, object to, Dictionary<Object, Object> map) {
-			for (Type type = from.GetType(); type != typeof(Component); type = type.BaseType)
+			for (Type type = from.GetType(); type != typeof(Component); type = type.BaseType) {
+				bool engine = type.Assembly == typeof(Object).Assembly;
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					bool engine = type.Assembly == typeof(Object).Assembly;
 					if (Array.IndexOf(skipped, f.Name) >= 0 || !(engine || f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
 					f.SetValue(to, Value(f.GetValue(from), map));
 				}
+			}
 		}
 
 		static object Value(object v, Dictionary<Object, Object> map) {

@@ -9,9 +9,9 @@ namespace UnityEngine {
 
 		public Rigidbody attachedRigidbody {
 			get {
-				for (Transform t = transform; t != null; t = t.parent)
-					if (t.GetComponent<Rigidbody>() != null) return t.GetComponent<Rigidbody>();
-				return null;
+				Rigidbody r = null;
+				for (Transform t = transform; t != null && r == null; t = t.parent) r = t.GetComponent<Rigidbody>();
+				return r;
 			}
 		}
 	}
@@ -26,16 +26,14 @@ namespace UnityEngine {
 			Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
 			Vector3 s = transform.lossyScale;
 			Vector3 half = size / 2 + new Vector3(Mathf.Abs(radius / s.x), Mathf.Abs(radius / s.y), Mathf.Abs(radius / s.z));
+			Vector3 lo = center - half, hi = center + half;
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
 			for (int i = 0; i < 3; i++) {
-				float oi = i == 0 ? o.x : i == 1 ? o.y : o.z, di = i == 0 ? d.x : i == 1 ? d.y : d.z;
-				float lo = (i == 0 ? center.x : i == 1 ? center.y : center.z) - (i == 0 ? half.x : i == 1 ? half.y : half.z);
-				float hi = lo + 2 * (i == 0 ? half.x : i == 1 ? half.y : half.z);
-				if (Mathf.Abs(di) < 1e-9f) {
-					if (oi < lo || oi > hi) return -1;
+				if (Mathf.Abs(d[i]) < 1e-9f) {
+					if (o[i] < lo[i] || o[i] > hi[i]) return -1;
 					continue;
 				}
-				float t1 = (lo - oi) / di, t2 = (hi - oi) / di;
+				float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
 				near = Mathf.Max(near, Mathf.Min(t1, t2));
 				far = Mathf.Min(far, Mathf.Max(t1, t2));
 			}
@@ -50,7 +48,10 @@ namespace UnityEngine {
 		public Collider collider;
 
 		public Transform transform {
-			get { return collider.attachedRigidbody != null ? collider.attachedRigidbody.transform : collider.transform; }
+			get {
+				Rigidbody r = collider.attachedRigidbody;
+				return r != null ? r.transform : collider.transform;
+			}
 		}
 	}
 
@@ -101,13 +102,10 @@ namespace UnityEngine {
 	public class Rigidbody : Component {
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
-		public bool useGravity = true;
-		public bool isKinematic;
 		public bool freezeRotation;
 
 		internal void Step(float dt) {
-			if (isKinematic) return;
-			if (useGravity) velocity += Physics.gravity * dt;
+			velocity += Physics.gravity * dt;
 			transform.position += velocity * dt;
 		}
 	}
@@ -156,11 +154,10 @@ namespace UnityEngine {
 
 	public class Renderer : Component {
 		public bool enabled = true;
-		Material instance;
+		Material ownMaterial;
 
 		public Material material {
-			get { return instance ?? (instance = new Material()); }
-			set { instance = value; }
+			get { return ownMaterial ?? (ownMaterial = new Material()); }
 		}
 
 		// Seen by the main camera: in front of it and inside the screen.
