@@ -15,6 +15,8 @@ public static class Program
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Boot.Register();
+		// Unity seeds Random differently on each launch.
+		UnityEngine.Random.seed = Environment.TickCount;
 		Host.Start(args.Length > 0 ? args[0] : "Loading");
 		string line;
 		while (!Host.Quit && (line = Console.ReadLine()) != null) {

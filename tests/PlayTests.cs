@@ -105,12 +105,19 @@ public class ScreenTests
 		Click("SKIP");
 		Assert.Equal(GameUistatus.playing, game.ui.now);
 		Assert.Equal(GameStatus.wait, game.game_status);
+		Host.SetFinger(0, new Vector2(480, 270));
+		Host.Step();
+		int bullets = game.Zidan;
 		Click("pause");
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Shown("pause_panel"));
+		Fire();
+		Assert.Equal(bullets, game.Zidan);
 		Click("back");
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Shown("pause_panel"));
+		Fire();
+		Assert.Equal(bullets - 1, game.Zidan);
 		Click("pause");
 		Click("refresh");
 		Assert.Equal(GameUistatus.tips, game.ui.now);
@@ -204,6 +211,7 @@ public class ProgressTests
 		Wait(1);
 		Assert.Equal("Guide", Application.loadedLevelName);
 		Assert.Equal("Welcome to Skeet Shooting!", Text("tip1"));
+		Assert.False(Shown("eagle_eye") || Shown("eagle_eye_use"));
 		Aiming();
 		Host.Step();
 		Assert.Equal("Tap another side to shoot", Text("tip3"));
@@ -284,6 +292,7 @@ public class ProgressTests
 		Assert.StartsWith("diduanchangjing1", game.bg.name);
 		Assert.StartsWith("gun1", game.gun.name);
 		Assert.Null(game.st);
+		Assert.DoesNotContain(Host.SceneObjects(), g => g.name == "eagle_eye" || g.name == "eagle_eye_use" || g.name == "buy_booster_panel");
 		Aiming();
 		Clear();
 		Assert.Equal(GameUistatus.succeed, game.ui.now);

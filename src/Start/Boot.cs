@@ -14,7 +14,7 @@ public static class Boot
 		Host.RegisterScene("Main_Low", MenuScenes.Main);
 		Host.RegisterScene("ChooseMode", MenuScenes.ChooseMode);
 		Host.RegisterScene("Playing", PlayScenes.Playing);
-		Host.RegisterScene("Playing_Low", PlayScenes.Playing);
+		Host.RegisterScene("Playing_Low", PlayScenes.PlayingLow);
 		Host.RegisterScene("Guide", PlayScenes.Guide);
 		Host.RegisterResources("Levels/", n => LevelData.Load(int.Parse(n)));
 		Host.RegisterResources("Gun/", Gun);

@@ -9,19 +9,30 @@ using UnityEngine;
 /// </summary>
 public static class PlayScenes
 {
-	static readonly int target = 8;
+	static readonly int target = 8, ngui = 9;
+	// The UI camera looks at the NGUI layer far beside the range, where no shot of the main camera
+	// and no plate's ground check can reach.
+	static readonly Vector3 ui = new Vector3(10000, 0, 0);
 
 	public static void Playing()
 	{
-		Level(false);
+		Level(false, true);
+	}
+
+	public static void PlayingLow()
+	{
+		Level(false, false);
 	}
 
 	public static void Guide()
 	{
-		Level(true);
+		Level(true, true);
 	}
 
-	static void Level(bool guide)
+	/// <summary>
+	/// The low scene does not hold the booster: its button, in-use mark and buy panel.
+	/// </summary>
+	static void Level(bool guide, bool high)
 	{
 		GameController game = Build.Node(null, "GameController").AddComponent<GameController>();
 		game.freshman = guide;
@@ -60,6 +71,7 @@ public static class PlayScenes
 		game.range = Build.Node(null, "range").transform;
 		game.smoke = Build.Node(null, "smoke", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
 		game.uiCamera = Build.View(null, "UICamera");
+		game.uiCamera.transform.position = ui;
 
 		GameObject templates = Build.Node(null, "templates");
 		aim.bullet = Build.Node(templates, "danheng");
@@ -107,19 +119,19 @@ public static class PlayScenes
 		game.bbj.enabled = false;
 		templates.active = false;
 
-		game.ui = Panels(game, guide);
+		game.ui = Panels(game, guide, high);
 		MenuScenes.Services();
 	}
 
-	static PlayingButton Panels(GameController game, bool guide)
+	static PlayingButton Panels(GameController game, bool guide, bool high)
 	{
 		GameObject root = Build.Panel(null, "UI");
 		GameObject title = Build.Panel(root, "playing_title");
 		UILabel score = Build.Label(title, "score");
 		UILabel bullets = Build.Label(title, "bullet");
 		Build.Button(title, "pause");
-		GameObject daoju = Build.Button(root, "eagle_eye");
-		GameObject daojuUse = Build.Sprite(root, "eagle_eye_use", "eagle_eye").gameObject;
+		GameObject daoju = high ? Build.Button(root, "eagle_eye") : null;
+		GameObject daojuUse = high ? Build.Sprite(root, "eagle_eye_use", "eagle_eye").gameObject : null;
 		GameObject arrows = Build.Node(title, "arrows", typeof(NotShow));
 		GameObject left = Build.Sprite(arrows, "left_arrow", "left").gameObject;
 		GameObject right = Build.Sprite(arrows, "right_arrow", "right").gameObject;
@@ -152,10 +164,12 @@ public static class PlayScenes
 		}
 		Buttons(pause, "back", "refresh", "quit");
 		pause.AddComponent<NGUIPausePanel>();
+		Modal(pause);
 		GameObject bonusPause = Build.Panel(root, "bonus_pause_panel");
 		Balloons(bonusPause);
 		Buttons(bonusPause, "back", "refresh", "quit");
 		bonusPause.AddComponent<NGUIBonusPause>();
+		Modal(bonusPause);
 
 		GameObject succeed = Build.Panel(root, "succeed_panel");
 		Build.Tasks(succeed);
@@ -197,9 +211,14 @@ public static class PlayScenes
 		GameObject purchase = Build.Panel(root, "purchase_panel");
 		MenuScenes.CoinPacks(purchase);
 		Buttons(purchase, "back");
-		GameObject booster = Build.Panel(root, "buy_booster_panel");
-		Build.Label(booster, "booster_text", "Magic bullet: hits every target. 1000");
-		Buttons(booster, "buy_booster", "back");
+		Modal(purchase);
+		GameObject booster = null;
+		if (high) {
+			booster = Build.Panel(root, "buy_booster_panel");
+			Build.Label(booster, "booster_text", "Magic bullet: hits every target. 1000");
+			Buttons(booster, "buy_booster", "back");
+			Modal(booster);
+		}
 		GameObject guidePanel = Build.Panel(root, "guide");
 		Tip(guidePanel, 5);
 		Buttons(guidePanel, "SKIP");
@@ -240,12 +259,24 @@ public static class PlayScenes
 		// Panels wake at load, and PlayingButton.Start closes them, so the level's task counts are
 		// not reset mid-level by a panel waking. The tutorial's close leaves most panels open, and
 		// the device-dependent panels are closed on the high setting only: those start closed.
-		purchase.active = booster.active = false;
-		GameObject[] closed = guide ? new GameObject[] { failed, pause, time, feidiePanel, rate, buyGun, bonusFinish, bonusPause, guidePanel, bonusTips } : new GameObject[] { ui.tips1, ui.tips2 };
+		purchase.active = false;
+		if (high) {
+			booster.active = false;
+		}
+		GameObject[] closed = guide ? new GameObject[] { failed, pause, time, feidiePanel, rate, buyGun, bonusFinish, bonusPause, guidePanel, bonusTips, daoju, daojuUse } : new GameObject[] { ui.tips1, ui.tips2 };
 		foreach (GameObject panel in closed) {
 			panel.active = false;
 		}
 		return ui;
+	}
+
+	/// <summary>
+	/// What NGUI gives a modal panel: while it is open, a collider on the NGUI layer covers the UI
+	/// camera's view, so GameController.clickUI keeps a tap on it from aiming or shooting.
+	/// </summary>
+	static void Modal(GameObject panel)
+	{
+		Build.Box(Build.Node(panel, "modal", ui.x, ui.y, ui.z + 1), 4, 3, 0.01f, ngui);
 	}
 
 	static void Buttons(GameObject panel, params string[] names)
