@@ -218,6 +218,7 @@ public static class PlayScenes
 			Build.Label(booster, "booster_text", "Magic bullet: hits every target. 1000");
 			Buttons(booster, "buy_booster", "back");
 			Modal(booster);
+			booster.active = false;
 		}
 		GameObject guidePanel = Build.Panel(root, "guide");
 		Tip(guidePanel, 5);
@@ -260,9 +261,6 @@ public static class PlayScenes
 		// not reset mid-level by a panel waking. The tutorial's close leaves most panels open, and
 		// the device-dependent panels are closed on the high setting only: those start closed.
 		purchase.active = false;
-		if (high) {
-			booster.active = false;
-		}
 		GameObject[] closed = guide ? new GameObject[] { failed, pause, time, feidiePanel, rate, buyGun, bonusFinish, bonusPause, guidePanel, bonusTips, daoju, daojuUse } : new GameObject[] { ui.tips1, ui.tips2 };
 		foreach (GameObject panel in closed) {
 			panel.active = false;
