@@ -440,12 +440,12 @@ public class AbsUIGallery : MonoBehaviour,IUIScroller,IUIPage
         float targetX = index * this.itemGap.x * Width() - tempScrollPosition.x;
         float targetY = index * this.itemGap.y * Height()- tempScrollPosition.y;
 
-        // modTargetX is EdgeX minus targetX, and whichever of the two has the smaller magnitude is
-        // used.
-        float modTargetX = this.EdgeX() - index * this.itemGap.x * Width()+ tempScrollPosition.x;
-        float modTargetY = this.EdgeY() - index * itemGap.y * Height()+ tempScrollPosition.y;
+        // modTargetX is targetX one loop the other way round, and whichever of the two has the
+        // smaller magnitude is used.
+        float modTargetX = targetX > 0 ? targetX - this.EdgeX() : targetX + this.EdgeX();
+        float modTargetY = targetY > 0 ? targetY - this.EdgeY() : targetY + this.EdgeY();
 
-        // From page 0 with 5 items and 800-pixel slots, ScrollTo(-1) compares -800 against 4801
+        // From page 0 with 5 items and 800-pixel slots, ScrollTo(-1) compares -800 against 3201
         // and picks -800. ScrollBy then wraps the result to 3201, which is page 4.
         float shortTargetX = Mathf.Abs(targetX) > Mathf.Abs(modTargetX) ? modTargetX : targetX;
         float shortTargetY = Mathf.Abs(targetY) > Mathf.Abs(modTargetY) ? modTargetY : targetY;

@@ -85,8 +85,13 @@ public class Caidan : MonoBehaviour {
 	//时间变化回调函数
 	private void Change(long time){
 		this.time = time;
+		// The new time is now: ticks are counted on from here, not from the last frame run.
+		tt3 = DateTime.Now.Ticks;
 
 		if(time <0){
+			// Update does not run once disabled, so its hiding branch is done here.
+			get = false;
+			caidan_time.gameObject.SetActiveRecursively(false);
 			this.enabled = false;
 		}else{
 			this.enabled =true;

@@ -200,6 +200,7 @@ public class GameController : MonoBehaviour
 						if (level.complete == 0) {
 							level.complete = 1;
 							environment.getScene (environment.Scene).level++;
+							environment.getScene (environment.Scene).save ();
 							FlurryLogger.Instance.Level_Complete_First (environment.nLevel);
 							level.save ();
 							environment.Level_record = environment.nLevel;

@@ -48,8 +48,8 @@ public class feidie_i
 	public feidie_d[] ds;
 
 	/// <summary>
-	/// Expected format is one-digit count, one-digit bullets, then count parenthesised groups, each
-	/// separated by one character. Counts above 9 cannot be written.
+	/// Expected format is one-digit count, one-digit bullets, then count parenthesised groups, with
+	/// or without one character between them. Counts above 9 cannot be written.
 	/// </summary>
 	public feidie_i(string s){
 		num=int.Parse (s.Substring (0, 1));
@@ -58,6 +58,7 @@ public class feidie_i
 		bullet=int.Parse (s.Substring (0, 1));
 		s=s.Substring (2);
 		for(int ii=0;ii<num;ii=ii+1){
+			s=s.Substring(s.IndexOf("("));
 			int index=s.IndexOf(")");
 			ds[ii]=new feidie_d(s.Substring(1,index-1));
 			s=s.Substring(index+1);

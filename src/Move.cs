@@ -23,6 +23,8 @@ public class Move : MonoBehaviour {
 		speed = (e - s) / time;
 		game = GameController.instance;
 		if(game == null){
+			// Destroy waits for the end of the frame; disabled, this frame's Update does not run.
+			enabled = false;
 			Destroy(this);
 		}
 	}

@@ -362,12 +362,12 @@ public class PlayerAiming : MonoBehaviour {
 								game.ShootTimeGO(h);
 								return;
 							}
+							audio.Shoot();
+							dankong(h.point,h.collider.gameObject);
 							// GameOver comes only after the final round has been resolved.
 							if(game.Zidan==0){
 								game.GameOver();
 							}
-							audio.Shoot();
-							dankong(h.point,h.collider.gameObject);
 						} else {
 							game.task.Shoot(0);
 							audio.Shoot();

@@ -99,7 +99,7 @@ public class PluralTarget : MonoBehaviour {
 		// The plate rises over 0.5 s, stays upright for hold_time, then falls over the next 0.5 s.
 		// At 90*(t-hold-0.5)*2 it reaches 90 degrees as time reaches hold_time+1.
 		if (time < 0.5f) {
-			transform.eulerAngles = new Vector3(90 * (0.5f - time),y, 0);
+			transform.eulerAngles = new Vector3(90 * (0.5f - time)*2,y, 0);
 		} else if (time <= hold_time+0.5f) {
 			transform.eulerAngles = new Vector3(0, y, 0);
 		} else if (time > hold_time+0.5f) {

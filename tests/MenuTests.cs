@@ -146,6 +146,12 @@ public class MenuTests
 		Assert.Equal("80 to Unlock", Label("Scene2", "unlock_num"));
 		Assert.Equal("170 to Unlock", Label("Scene3", "unlock_num"));
 		Assert.Equal("260 to Unlock", Label("Scene4", "unlock_num"));
+		AbsUIGallery gallery = Find("gallery").GetComponent<AbsUIGallery>();
+		gallery.ScrollTo(3);
+		Wait(1);
+		Assert.Equal(3, Page());
+		gallery.ScrollTo(0);
+		Wait(1);
 		Click("Scene_go_right");
 		Wait(1);
 		Assert.Equal(1, Page());
@@ -382,6 +388,14 @@ public class MenuTests
 		Assert.Contains(Text("caidan_time"), new[] { "08:00:00", "07:59:59" });
 		Click("caidan");
 		Assert.Equal(cash, Env.Cash);
+		GameObject receiver = Find("AndroidReceiver");
+		receiver.SendMessage("shijian", "-1");
+		Host.Step();
+		Assert.False(Shown("caidan_time"));
+		System.Threading.Thread.Sleep(1500);
+		receiver.SendMessage("shijian", Env.Caidan_time.Ticks.ToString());
+		Host.Step();
+		Assert.Equal("08:00:00", Text("caidan_time"));
 		NoErrors();
 	}
 

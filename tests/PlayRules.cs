@@ -89,6 +89,7 @@ public class PlayRules
 		Assert.Equal(2, round.ds[0].position);
 		Assert.Equal(3, round.ds[1].position);
 		Assert.Equal(new Vector3(-5.6f, 7, 0.4f), new Vector3(round.ds[1].x, round.ds[1].y, round.ds[1].z));
+		Assert.Equal(3, new feidie_i("2,4,(0.8,2,5.9,7.2,0.8),(1.8,3,-5.6,7,0.4)").ds[1].position);
 		move_i plate = new move_i("1,3.4,-2.3,0.1");
 		Assert.Equal(new[] { 1, 3.4f, -2.3f, 0.1f }, new[] { plate.time, plate.hold_time, plate.x, plate.z });
 	}

@@ -16,6 +16,8 @@ public class PlayTests
 		Assert.Equal(1, Env.getLevel(2).have);
 		Assert.True(Env.Cash > 100);
 		NoErrors();
+		Restart();
+		Assert.Equal(1, Env.getScene(1).level);
 	}
 
 	[Fact]
