@@ -37,7 +37,7 @@ public class AudioManager : AbsSoundManager<AudioManager>
 		this.PlayEffect(this.balloon);
 	}
 
-	private IEnumerator WaitAndPrint()
+	private IEnumerator WaitAndPlayMetal()
 	{
 		if (GameController.instance.game_status != GameStatus.fly)
 		{
@@ -49,7 +49,7 @@ public class AudioManager : AbsSoundManager<AudioManager>
 
 	public void Metal()
 	{
-		base.StartCoroutine(this.WaitAndPrint());
+		base.StartCoroutine(this.WaitAndPlayMetal());
 	}
 
 	public override void Awake()

@@ -66,7 +66,7 @@ public class Caidan : MonoBehaviour {
 			}
 		}
 
-		StartCoroutine(WaitAndPrint());
+		StartCoroutine(PollServerTime());
 
 		//订阅时间变化事件
 		if(an != null){
@@ -98,7 +98,7 @@ public class Caidan : MonoBehaviour {
 		}
 	}
 
-	IEnumerator WaitAndPrint() {
+	IEnumerator PollServerTime() {
 		while (true) {
 			yield return new WaitForSeconds(60);
 

@@ -151,7 +151,7 @@ public class Feidieji : MonoBehaviour
 		}
 		if (time >=ds[0].time && t==0)
 		{
-			StartCoroutine(WaitAndPrint(1.5f,1));
+			StartCoroutine(WaitAndHideArrow(1.5f,1));
 			fei(ds[0]);
 			t++;
 		}
@@ -163,7 +163,7 @@ public class Feidieji : MonoBehaviour
 		}
 	}
 	
-	IEnumerator WaitAndPrint(float waitTime,int t) {
+	IEnumerator WaitAndHideArrow(float waitTime,int t) {
 		yield return new WaitForSeconds(waitTime);
 		if (t==1)
 			game.ui.right.active = false;
@@ -181,13 +181,13 @@ public class Feidieji : MonoBehaviour
 		if (a.transform.localPosition.x >0)
 		{
 			game.ui.right.active = true;
-			StartCoroutine(WaitAndPrint(1.5f,1));
+			StartCoroutine(WaitAndHideArrow(1.5f,1));
 			a.GetComponent<feidie>().fei2(-1);
 		}
 		else
 		{
 			game.ui.left.active = true;
-			StartCoroutine(WaitAndPrint(1.5f,0));
+			StartCoroutine(WaitAndHideArrow(1.5f,0));
 			a.GetComponent<feidie>().fei2(1);
 		}
 	}
@@ -200,12 +200,12 @@ public class Feidieji : MonoBehaviour
 		if (a.transform.localPosition.x >0)
 		{
 			game.ui.right.active = true;
-			StartCoroutine(WaitAndPrint(1.5f,1));
+			StartCoroutine(WaitAndHideArrow(1.5f,1));
 		}
 		else
 		{
 			game.ui.left.active = true;
-			StartCoroutine(WaitAndPrint(1.5f,0));
+			StartCoroutine(WaitAndHideArrow(1.5f,0));
 		}
 		a.GetComponent<feidie>().fei(d);
 		feidies.Add(a.GetComponent<feidie>());

@@ -84,7 +84,7 @@ public class GameController : MonoBehaviour
 		Time.timeScale = 1;
 	}
 
-	private IEnumerator WaitAndPrint (float waitTime)
+	private IEnumerator WaitAndReload (float waitTime)
 	{
 		yield return new WaitForSeconds (waitTime);
 		// A shot replay may have started during the wait; reloading then would cut into it, so the
@@ -94,7 +94,7 @@ public class GameController : MonoBehaviour
 		}
 	}
 
-	private IEnumerator WaitAndPrint2 ()
+	private IEnumerator WaitAndResetAim ()
 	{
 		yield return new WaitForEndOfFrame ();
 		aim.transform.eulerAngles = origin;
@@ -266,7 +266,7 @@ public class GameController : MonoBehaviour
 			zidan = value;
 			if (zidan == 0 && game_mode == GameMode.clay_pigeon_shooting&&game_status==GameStatus.aim) {
 				ChangeStatus (GameStatus.wait_reload);
-				StartCoroutine (WaitAndPrint (0.4f));
+				StartCoroutine (WaitAndReload (0.4f));
 			}
 
 		}
@@ -431,7 +431,7 @@ public class GameController : MonoBehaviour
 		task.refresh ();
 		magic = false;
 		StopAllCoroutines ();
-		StartCoroutine (WaitAndPrint2 ());
+		StartCoroutine (WaitAndResetAim ());
 		FlurryLogger.Instance.Level_Play_Replay (environment.nLevel);
 		if (game_mode == GameMode.clay_pigeon_shooting) {
 			paobaji.refresh ();

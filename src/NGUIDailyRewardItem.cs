@@ -74,7 +74,7 @@ public class NGUIDailyRewardItem : MonoBehaviour
 		recieve.GetComponent<TweenAlpha> ().enabled = true;
 	}
 	
-	IEnumerator WaitAndPrint(float waitTime)
+	IEnumerator WaitAndAward(float waitTime)
 	{
 		// Waits one frame so OnEnable finishes before the claim animation starts.
 		yield return 0;
@@ -107,7 +107,7 @@ public class NGUIDailyRewardItem : MonoBehaviour
 		// Only the current day animates and pays out, and only while the daily flag is set.
 		if (environment.daily && environment.dd == num) {
 			recieve.active = false;
-			StartCoroutine(WaitAndPrint(0.5f));
+			StartCoroutine(WaitAndAward(0.5f));
 		}
 	}
 

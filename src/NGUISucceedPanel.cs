@@ -88,7 +88,7 @@ public class NGUISucceedPanel : MonoBehaviour
             num[i].text = "" + level.task_b[i];
         }
     }
-	private IEnumerator WaitAndPrint(float waitTime,GameObject a) {
+	private IEnumerator WaitAndShow(float waitTime,GameObject a) {
         yield return new WaitForSeconds(waitTime);
         a.active = true;
     }
@@ -120,7 +120,7 @@ public class NGUISucceedPanel : MonoBehaviour
             if (i < k)
             {
                 // Stars appear 0.5 seconds apart; the scale tween restarts so it plays each time.
-                StartCoroutine(WaitAndPrint((i*0.5f),star[i]));
+                StartCoroutine(WaitAndShow((i*0.5f),star[i]));
                 star[i].GetComponent<TweenScale>().ResetToBeginning();
                 star[i].GetComponent<TweenScale>().enabled = true;
                 // The dark cover is hidden for each star earned and shown for the rest.

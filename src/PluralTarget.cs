@@ -70,7 +70,7 @@ public class PluralTarget : MonoBehaviour {
 	public void shoot(){
 		SingletonScript<AudioManager>.Instance.Metal();
 		if(game.game_status==GameStatus.guide){
-			StartCoroutine(WaitAndPrint(0.125f));
+			StartCoroutine(WaitAndRemove(0.125f));
 			get=true;
 			dp=(transform.position-game.player_position.position).normalized*50;
 			return;
@@ -81,7 +81,7 @@ public class PluralTarget : MonoBehaviour {
 		dp=(transform.position-game.player_position.position).normalized*50;
 		game.hit_target (1);
 		get=true;
-		StartCoroutine(WaitAndPrint(0.125f));
+		StartCoroutine(WaitAndRemove(0.125f));
 	}
 	
 	void Update () {
@@ -115,7 +115,7 @@ public class PluralTarget : MonoBehaviour {
 		}
 	}
 	
-	private IEnumerator WaitAndPrint(float waitTime) {
+	private IEnumerator WaitAndRemove(float waitTime) {
 		yield return new WaitForSeconds(waitTime);
 		if(guide){
 			Destroy(gameObject);

@@ -2,7 +2,7 @@
  * Flies one clay disc and handles how it ends. fei launches it from level data at the current
  * shooting position, and fei2 makes a random guide launch. Update freezes and resumes it with
  * game.time and treats reaching the ground as a bounce. baozha breaks it into its fragments, a
- * ground hit schedules a later removal, and WaitAndPrint passes a level disc to f.Reduce or
+ * ground hit schedules a later removal, and WaitAndRemove passes a level disc to f.Reduce or
  * destroys a guide disc.
  */
 using UnityEngine;
@@ -92,7 +92,7 @@ public class feidie : MonoBehaviour {
 		st = false;
 		rigidbody.velocity = velocity;
 	}
-	IEnumerator WaitAndPrint(float waitTime) {
+	IEnumerator WaitAndRemove(float waitTime) {
 		yield return new WaitForSeconds(waitTime);
 		if(!guide){
 			f.Reduce(this);
@@ -111,7 +111,7 @@ public class feidie : MonoBehaviour {
 		}
 		Jalrinor.Cs.SingletonScript<AudioManager>.Instance.Clay();
 		// A broken disc is removed after 0.3 s, sooner than the 1.5 s after a ground hit.
-		StartCoroutine(WaitAndPrint(0.3f));
+		StartCoroutine(WaitAndRemove(0.3f));
 		if(smoke!=null){
 			GameObject smoke1 = Instantiate(smoke) as GameObject;
 			smoke1.transform.position = transform.position;
@@ -121,7 +121,7 @@ public class feidie : MonoBehaviour {
 		// Only the first hit schedules the removal, but every hit gives a new random upward bounce
 		// and spin.
 		if(!luodi){
-			StartCoroutine(WaitAndPrint(1.5f));
+			StartCoroutine(WaitAndRemove(1.5f));
 			luodi = true;
 		}
 		rigidbody.velocity = new Vector3(rigidbody.velocity.x,UnityEngine.Random.Range(1f,3f),rigidbody.velocity.z);
