@@ -99,23 +99,23 @@ public class AbsUIGallery : MonoBehaviour,IUIScroller,IUIPage
 		boxCollider.size = Vector3.one;
 		boxCollider.center = Vector3.zero;
 
-		UIAnchor uiAnchor2 = ComponentHelper.Get<UIAnchor>(uiPanel.gameObject);
-		UIStretch uiStretch2 = ComponentHelper.Get<UIStretch>(uiPanel.gameObject);
+		UIAnchor panelAnchor = ComponentHelper.Get<UIAnchor>(uiPanel.gameObject);
+		UIStretch panelStretch = ComponentHelper.Get<UIStretch>(uiPanel.gameObject);
 
 		uiAnchor = ComponentHelper.Get<UIAnchor>(this.gameObject);
 		uiStretch = ComponentHelper.Get<UIStretch>(this.gameObject);
 
-		uiAnchor.uiCamera = uiAnchor2.uiCamera;
-		uiStretch.uiCamera = uiStretch2.uiCamera;
+		uiAnchor.uiCamera = panelAnchor.uiCamera;
+		uiStretch.uiCamera = panelStretch.uiCamera;
 
-		uiAnchor.container = uiAnchor2.container;
-		uiStretch.container = uiStretch2.container;
+		uiAnchor.container = panelAnchor.container;
+		uiStretch.container = panelStretch.container;
 
-		uiAnchor.side = uiAnchor2.side;
-		uiAnchor.relativeOffset = uiAnchor2.relativeOffset;
+		uiAnchor.side = panelAnchor.side;
+		uiAnchor.relativeOffset = panelAnchor.relativeOffset;
 
-		uiStretch.style = uiStretch2.style;
-		uiStretch.relativeSize = uiStretch2.relativeSize;
+		uiStretch.style = panelStretch.style;
+		uiStretch.relativeSize = panelStretch.relativeSize;
 
 		if(galleryItems == null || galleryItems.Count == 0) {
 			galleryItems = new List<AbsUIGalleryItem>(GetComponentsInChildren<AbsUIGalleryItem>());

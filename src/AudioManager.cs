@@ -62,7 +62,7 @@ public class AudioManager : AbsSoundManager<AudioManager>
 			{
 				this.Toggle();
 			}
-			this.environment.onVoiceChange += new MyEnvironment.OnVoiceChange(this.voice);
+			this.environment.onVoiceChange += this.voice;
 			SingletonScript<AudioManager>.Instance.audioSources.Add(this.getAudio(this.shoot));
 			SingletonScript<AudioManager>.Instance.audioSources.Add(this.getAudio(this.button));
 			SingletonScript<AudioManager>.Instance.audioSources.Add(this.getAudio(this.metal));
@@ -184,13 +184,13 @@ public class AudioManager : AbsSoundManager<AudioManager>
 
 	public AudioSource getAudio(string fileName)
 	{
-		GameObject gameObject = GameObject.Find(fileName);
-		if (gameObject == null)
+		GameObject go = GameObject.Find(fileName);
+		if (go == null)
 		{
-			gameObject = (UnityEngine.Object.Instantiate(Resources.Load("Audio/prefeb/" + fileName)) as GameObject);
-			gameObject.name = fileName;
-			UnityEngine.Object.DontDestroyOnLoad(gameObject);
+			go = UnityEngine.Object.Instantiate(Resources.Load("Audio/prefeb/" + fileName)) as GameObject;
+			go.name = fileName;
+			UnityEngine.Object.DontDestroyOnLoad(go);
 		}
-		return gameObject.GetComponent<AudioSource>();
+		return go.GetComponent<AudioSource>();
 	}
 }

@@ -68,32 +68,32 @@ public class BonusBaji : MonoBehaviour
 	private void suiji()
 	{
 		this.qq = new int[this.l.num];
-		float num = (float)this.l.num * 1f / (float)(this.l.qiqiu[2] + this.l.qiqiu[0] + this.l.qiqiu[1]);
-		int num2 = Mathf.FloorToInt(num * (float)this.l.qiqiu[0]);
-		int num3 = Mathf.FloorToInt(num * (float)this.l.qiqiu[1]);
-		int num4 = Mathf.FloorToInt(num * (float)this.l.qiqiu[2]);
+		float share = (float)this.l.num / (this.l.qiqiu[2] + this.l.qiqiu[0] + this.l.qiqiu[1]);
+		int count0 = Mathf.FloorToInt(share * this.l.qiqiu[0]);
+		int count1 = Mathf.FloorToInt(share * this.l.qiqiu[1]);
+		int count2 = Mathf.FloorToInt(share * this.l.qiqiu[2]);
 		for (int i = 0; i < this.l.num; i++)
 		{
-			if (i < num2)
+			if (i < count0)
 			{
 				this.qq[i] = 0;
 			}
-			else if (i < num2 + num3)
+			else if (i < count0 + count1)
 			{
 				this.qq[i] = 1;
 			}
-			else if (i < num2 + num3 + num4)
+			else if (i < count0 + count1 + count2)
 			{
 				this.qq[i] = 2;
 			}
 			else
 			{
-				int num5 = UnityEngine.Random.Range(0, this.l.qiqiu[2] + this.l.qiqiu[0] + this.l.qiqiu[1]);
-				if (num5 < this.l.qiqiu[0])
+				int roll = UnityEngine.Random.Range(0, this.l.qiqiu[2] + this.l.qiqiu[0] + this.l.qiqiu[1]);
+				if (roll < this.l.qiqiu[0])
 				{
 					this.qq[i] = 0;
 				}
-				else if (num5 < this.l.qiqiu[1] + this.l.qiqiu[0])
+				else if (roll < this.l.qiqiu[1] + this.l.qiqiu[0])
 				{
 					this.qq[i] = 1;
 				}
@@ -105,11 +105,11 @@ public class BonusBaji : MonoBehaviour
 		}
 		for (int j = 0; j < this.l.num; j++)
 		{
-			int num6 = UnityEngine.Random.Range(0, this.l.num);
-			int num7 = UnityEngine.Random.Range(0, this.l.num);
-			int num8 = this.qq[num6];
-			this.qq[num6] = this.qq[num7];
-			this.qq[num7] = num8;
+			int a = UnityEngine.Random.Range(0, this.l.num);
+			int b = UnityEngine.Random.Range(0, this.l.num);
+			int swap = this.qq[a];
+			this.qq[a] = this.qq[b];
+			this.qq[b] = swap;
 		}
 	}
 
@@ -128,14 +128,14 @@ public class BonusBaji : MonoBehaviour
 		this.time += Time.deltaTime;
 		this.shijian -= Time.deltaTime;
 		this.game.ui.setTime(this.shijian, this.l.time);
-		while (this.t < this.num && this.time >= (this.l.time - 4f) / (float)this.num)
+		while (this.t < this.num && this.time >= (this.l.time - 4f) / this.num)
 		{
-			int num = this.qq[this.t];
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.qiqiu[num]) as GameObject;
-			gameObject.transform.parent = this.game.range;
-			gameObject.GetComponent<qiqiu>().transform.localPosition = new Vector3(UnityEngine.Random.Range(-this.l.x, this.l.x), 0f, UnityEngine.Random.Range(0f, this.l.z));
-			gameObject.GetComponent<qiqiu>().transform.localEulerAngles = Vector3.zero;
-			this.targets.Add(gameObject.GetComponent<qiqiu>());
+			int kind = this.qq[this.t];
+			GameObject balloon = UnityEngine.Object.Instantiate(this.qiqiu[kind]) as GameObject;
+			balloon.transform.parent = this.game.range;
+			balloon.transform.localPosition = new Vector3(UnityEngine.Random.Range(-this.l.x, this.l.x), 0f, UnityEngine.Random.Range(0f, this.l.z));
+			balloon.transform.localEulerAngles = Vector3.zero;
+			this.targets.Add(balloon.GetComponent<qiqiu>());
 			this.t++;
 			this.time = 0f;
 		}

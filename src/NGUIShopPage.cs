@@ -46,18 +46,18 @@ public class NGUIShopPage : MonoBehaviour
     public bool Buy()
     {
         // item is passed by ref and may be updated by BuyItem; on success it is equipped at once.
-        bool flag = environment.BuyItem(ref item);
-        if (flag)
+        bool bought = environment.BuyItem(ref item);
+        if (bought)
         {
             Equip();
         }
-        return flag;
+        return bought;
     }
 
     //UI装备按钮，装备后隐藏货币显示
     public void Equip()
     {
-        ((Component)zhifu).gameObject.SetActiveRecursively(false);
+        zhifu.gameObject.SetActiveRecursively(false);
         buy.active = false;
         equip.active = false;
         equipped.active = true;
@@ -67,7 +67,7 @@ public class NGUIShopPage : MonoBehaviour
 
     public void Information()
     {
-        ((Component)information).gameObject.active = cm.active;
+        information.gameObject.active = cm.active;
         cm.active = !cm.active;
         sc.change();
     }
@@ -101,17 +101,17 @@ public class NGUIShopPage : MonoBehaviour
         cash.text = "" + item.item_coin;
         information.text = item.tips;
 
-        ((Component)v).GetComponent<UIStretch>().relativeSize = new Vector2(0.3f + 0.12f * item.property,0.85f);
+        v.GetComponent<UIStretch>().relativeSize = new Vector2(0.3f + 0.12f * item.property,0.85f);
         if (item.have == 0)
         {
             buy.active = true;
             equip.active = false;
             equipped.active = false;
-            ((Component)zhifu).gameObject.SetActiveRecursively(true);
+            zhifu.gameObject.SetActiveRecursively(true);
         }
         else
         {
-            ((Component)zhifu).gameObject.SetActiveRecursively(false);
+            zhifu.gameObject.SetActiveRecursively(false);
             // Equipped when the item's num matches the stored index plus 1.
             if (item.num == environment.Item[type] + 1)
             {
