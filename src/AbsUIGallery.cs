@@ -218,7 +218,6 @@ public class AbsUIGallery : MonoBehaviour,IUIScroller,IUIPage
 				{
 					nearest = (int)(tempScrollPosition.y / (this.itemGap.y* Height()) - 0.5f);
 				}
-				int next = this.pressIndex + 1 < this.galleryItems.Count ? this.pressIndex + 1 : this.pressIndex + 1 - this.galleryItems.Count;
 				this.ScrollTo(Mathf.Max(nearest, this.pressIndex + 1));
 			}
 			else

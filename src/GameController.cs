@@ -728,7 +728,6 @@ public class GameController : MonoBehaviour
 				ui.changeScore (0);	
 				aim.reset ();
 				game_mode = GameMode.single_target;
-				target.transform.parent = player_position;
 				// Parenting to the shooter position first makes the local offset relative to where
 				// the player stands.
 				target.transform.parent = player_position;

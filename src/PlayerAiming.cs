@@ -312,7 +312,6 @@ public class PlayerAiming : MonoBehaviour {
 						game.task.Shoot(hits.Length);
 						audio.Shoot();
 						foreach(RaycastHit h in hits) {
-							float length=Vector3.Distance(h.point,h.transform.position);
 							h.collider.transform.parent.GetComponent<PluralTarget>().shoot();
 						}
 						

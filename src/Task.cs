@@ -12,10 +12,9 @@ public class Task {
 	int shoot=0;
 	string[] texta={"Require Score","Hit Target","Get ","Missed Less Than"};
 	/// <summary>
-	/// The condition is never true, so this always holds the second array of four elements, which
-	/// lines up with texta.
+	/// The text after each task's number, lined up with texta.
 	/// </summary>
-	string[] textb=new string[]{""," ",""," Rings",""}.Length==0?null:new string[]{"",""," Rings",""};
+	string[] textb={"",""," Rings",""};
 	int[] ring;
 	
 	public delegate void OnShoot(int num);

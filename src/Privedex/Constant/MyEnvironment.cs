@@ -255,8 +255,7 @@ namespace Privedex.Constant
 			cash=100;
 
 			//star初始化
-			string str = data.ReadFile("power");
-			str = data.ReadFile ("star_num");
+			string str = data.ReadFile ("star_num");
 			if(str!=null)
 			{
 
