@@ -69,12 +69,12 @@ public class AudioManager : AbsSoundManager<AudioManager>
 			SingletonScript<AudioManager>.Instance.audioSources.Add(this.getAudio(this.clay));
 			SingletonScript<AudioManager>.Instance.audioSources.Add(this.getAudio(this.reward));
 			SingletonScript<AudioManager>.Instance.audioSources.Add(this.getAudio(this.balloon));
-			SingletonScript<AudioManager>.Instance.audioSources.Add(this.getAudio("Music_Win"));
-			SingletonScript<AudioManager>.Instance.audioSources.Add(this.getAudio("Music_Fail"));
+			SingletonScript<AudioManager>.Instance.audioSources.Add(this.getAudio(this.win));
+			SingletonScript<AudioManager>.Instance.audioSources.Add(this.getAudio(this.fail));
 			SingletonScript<AudioManager>.Instance.audioSources.Add(this.getAudio("Music_Menu"));
 			for (int i = 1; i <= 4; i++)
 			{
-				SingletonScript<AudioManager>.Instance.audioSources.Add(this.getAudio("Music_" + i));
+				SingletonScript<AudioManager>.Instance.audioSources.Add(this.getAudio(this.scene + i));
 			}
 		}
 		SingletonScript<AudioManager>.Instance.Begin();

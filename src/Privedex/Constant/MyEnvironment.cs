@@ -388,9 +388,9 @@ namespace Privedex.Constant
 		{
 			get
 			{
-				// Flattens scene and level assuming 30 levels per scene: scene 2, level 5 gives
-				// 35.
-				return (this.scene-1) * 30 + this.lv;
+				// Flattens scene and level with lv_num (30) levels per scene: scene 2, level 5
+				// gives 35.
+				return (this.scene-1) * lv_num + this.lv;
 			}
 		}
 		//获得day
@@ -645,7 +645,7 @@ namespace Privedex.Constant
 					this.onSceneUnlock (i);
 				}
 				//levels
-				for(int j=1;j<=30;j++){
+				for(int j=1;j<=lv_num;j++){
 					key = "level_" + i + "_" + j;
 					Privedex.Info.Level l = getLevel(key);
 					l.have=1;
