@@ -90,12 +90,12 @@ public class DrawStar : MonoBehaviour
 	/// </summary>
 	public Vector2 zhuan()
 	{
-		Vector2 rrrr =new Vector2(draw_position.x / Screen.width ,draw_position.y / Screen.height);
+		Vector2 reticle =new Vector2(draw_position.x / Screen.width ,draw_position.y / Screen.height);
 		if (game.game_status == GameStatus.fly)
 		{
-			rrrr = new Vector2(0.5f,0.5f);
+			reticle = new Vector2(0.5f,0.5f);
 		}
-		return rrrr;
+		return reticle;
 	}
 
 	/// <summary>

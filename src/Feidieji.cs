@@ -17,7 +17,7 @@ public class Feidieji : MonoBehaviour
 	private feidie_d[] ds;
 	public int x ;
 	private int tt;
-	private int llll;
+	private int guide_point;
 
 	List<feidie> feidies = new List<feidie>();
 
@@ -176,8 +176,8 @@ public class Feidieji : MonoBehaviour
 		GameObject a = Instantiate(ffff.gameObject) as GameObject;
 		a.transform.parent = game.player_position;
 		// The guide alternates between the first two launch points.
-		a.transform.position = game.bg.feidie_positions[llll++].position;
-		llll %=2;
+		a.transform.position = game.bg.feidie_positions[guide_point++].position;
+		guide_point %=2;
 		if (a.transform.localPosition.x >0)
 		{
 			game.ui.right.active = true;

@@ -17,7 +17,7 @@ public class NGUIShopScroll : MonoBehaviour {
 
 	public int current;
 
-	private float[] ttt;
+	private float[] offsets;
 
 	private bool press;
 
@@ -90,17 +90,17 @@ public class NGUIShopScroll : MonoBehaviour {
         }
 
 		// The three pages sit at thirds of the texture offset.
-		ttt = new float[3];
+		offsets = new float[3];
 
-		ttt[0] = 0;
+		offsets[0] = 0;
 
-		ttt [1] = 0.33333f;
+		offsets [1] = 0.33333f;
 		
-		ttt [2] = 0.66666f;
+		offsets [2] = 0.66666f;
 
 	}
 	void OnEnable () {
-		m.mainTextureOffset = new Vector2 (ttt [current], 0);
+		m.mainTextureOffset = new Vector2 (offsets [current], 0);
 	}
 	public void left(){
 		int i = current - 1;
@@ -110,7 +110,7 @@ public class NGUIShopScroll : MonoBehaviour {
 			m.mainTextureOffset = new Vector2(1,0);
 		}
 		Current = i;
-		target = ttt[current];
+		target = offsets[current];
 		scroll_time = 0.3f;
 
 	}
@@ -120,10 +120,10 @@ public class NGUIShopScroll : MonoBehaviour {
 			i = 0;
 
 			// Jumps to -1/3 so it eases forward to 0 rather than back across.
-			m.mainTextureOffset = new Vector2(-(1-ttt [2]),0);
+			m.mainTextureOffset = new Vector2(-(1-offsets [2]),0);
 		}
 		Current = i;
-		target = ttt[current];
+		target = offsets[current];
 		scroll_time = 0.3f;
 	}
 
@@ -152,8 +152,8 @@ public class NGUIShopScroll : MonoBehaviour {
 			scroll_time = 0.3f;
 			// Distance to page 0 counts both ends, offset 0 and offset 1.
 			float k = min (m.mainTextureOffset.x, 1 - m.mainTextureOffset.x); 
-			float k1 = Mathf.Abs (ttt[1] - m.mainTextureOffset.x);
-			float k2 = Mathf.Abs (ttt[2] - m.mainTextureOffset.x);
+			float k1 = Mathf.Abs (offsets[1] - m.mainTextureOffset.x);
+			float k2 = Mathf.Abs (offsets[2] - m.mainTextureOffset.x);
 			// On an exact tie no page is picked and the current one stays.
 			if (k < k1 && k < k2) {
 				Current = 0;
@@ -174,7 +174,7 @@ public class NGUIShopScroll : MonoBehaviour {
 				
 			}
 
-			target = ttt[current];
+			target = offsets[current];
 		}
 
 		if (scroll_time > 0) {
@@ -183,7 +183,7 @@ public class NGUIShopScroll : MonoBehaviour {
 			// the page.
 			float now = Mathf.Lerp(m.mainTextureOffset.x,target,0.3f);
 			if(scroll_time <= 0){
-				now = ttt[current];
+				now = offsets[current];
 			}
 			m.mainTextureOffset = new Vector2(now,0);
 		}

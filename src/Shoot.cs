@@ -12,7 +12,7 @@ public UILabel text;
 	
 	}
 	/// <summary>
-	/// Clones the popup label and anchors it at the aim position. The name "caocaocao" marks the
+	/// Clones the popup label and anchors it at the aim position. The name "popup_clone" marks the
 	/// clone so that dispear destroys it when its fade ends.
 	/// </summary>
 	void shoot(int num){
@@ -21,7 +21,7 @@ public UILabel text;
 		g.transform.parent=transform;
 		g.GetComponent<UIAnchor>().relativeOffset=game.aim.ddd.zhuan();
 		g.GetComponent<dispear>().enabled=true;
-		g.name="caocaocao";
+		g.name="popup_clone";
 		return;
 	}
 	void OnDisable(){

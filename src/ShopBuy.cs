@@ -21,7 +21,7 @@ public UISprite icon;
 			g.transform.localScale=new Vector3(1,1,1);
 			g.GetComponent<UILabel>().text="+"+num;
 			g.GetComponent<dispear>().enabled=true;
-			g.name="caocaocao";
+			g.name="popup_clone";
 		}else{
 			icon.spriteName="qian01";
 			text.text="+"+num;

@@ -12,13 +12,13 @@ public abstract class UIButtonListenner : MonoBehaviour
 	Resources.UnloadUnusedAssets();
         UIActionHandler.Instance.onHandleAction += delegate(UIAction uiAction, string actionValue, UIEvent uiEvent)
         {
-            return ttp(uiEvent);
+            return HandleClick(uiEvent);
         };
     }
     public virtual void OnDestroy()
     {
     }
-    public bool ttp(UIEvent button)
+    public bool HandleClick(UIEvent button)
     {
 	    SingletonScript<AudioManager>.Instance.click();
         return ButtonClick(button);

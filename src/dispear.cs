@@ -40,10 +40,10 @@ public class dispear : MonoBehaviour {
 				a.relativeOffset=p+speed*(Time.realtimeSinceStartup-tt);
 				}else{
 						// At the end the label stays transparent and its offset is reset. Only
-						// clones named caocaocao are destroyed.
+						// clones named popup_clone are destroyed.
 						l.color=new Color(l.color.r,l.color.g,l.color.b,0);
 						a.relativeOffset=p;
-					if(name.Contains("caocaocao"))
+					if(name.Contains("popup_clone"))
 					Destroy(gameObject);
 				}
 	}

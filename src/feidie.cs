@@ -12,7 +12,7 @@ public class feidie : MonoBehaviour {
 	public Vector3 velocity;
 	public bool luodi;
 	GameController game;
-	suipian[] saucers;
+	suipian[] fragments;
 	public zhangai z;
 	bool st;
 	public Feidieji f;
@@ -39,7 +39,7 @@ public class feidie : MonoBehaviour {
 		velocity.z =  d.x*Mathf.Sin(jjj) + d.z*Mathf.Cos(jjj);//x*sin + y*cos
 		rigidbody.velocity = velocity;
 		rigidbody.angularVelocity = Vector3.zero;
-		saucers = GetComponentsInChildren<suipian>();
+		fragments = GetComponentsInChildren<suipian>();
 		st = false;
 		transform.eulerAngles = new Vector3(Random.Range(0f,90f),Random.Range(0f,90f),0);
 		guide = false;
@@ -52,7 +52,7 @@ public class feidie : MonoBehaviour {
 		velocity.z = UnityEngine.Random.Range(7f,10f);
 		rigidbody.velocity = velocity;
 		rigidbody.angularVelocity = Vector3.zero;
-		saucers = GetComponentsInChildren<suipian>();
+		fragments = GetComponentsInChildren<suipian>();
 		st = false;
 		transform.eulerAngles = new Vector3(Random.Range(0f,90f),Random.Range(0f,90f),0);
 		guide = true;
@@ -106,7 +106,7 @@ public class feidie : MonoBehaviour {
 		luodi = true;
 		z.enabled = false;
 		rigidbody.freezeRotation = true;
-		foreach(suipian s2 in saucers){
+		foreach(suipian s2 in fragments){
 			s2.enabled = true;
 		}
 		Jalrinor.Cs.SingletonScript<AudioManager>.Instance.Clay();
